@@ -42,6 +42,38 @@ namespace TormeLio
    } // end of ChannelRec class
 
    // -----------------------------------------
+   /// <summary>
+   /// One row of the Receivers table.
+   /// </summary>
+   public class ReceiverRec
+   {
+      public int    receiverRecID;
+      public string receiverName;
+      public string receiverLoc;
+      public short  elevation;
+      public float  latitude;
+      public float  longitude;
+      public byte   timeZone;
+      public byte   DSNow;
+      public byte   intervalIndex;
+      public string HWRev;
+      public string FWRev;
+      public string BWRev;
+      public byte   receiverType;
+      public byte   settings;
+
+      public ReceiverRec()
+      {
+         receiverName = "";
+         receiverLoc = "";
+         intervalIndex = 10;
+         HWRev = "";
+         FWRev = "";
+         BWRev = "";
+      }
+   } // end of ReceiverRec class
+
+   // -----------------------------------------
    public class ISSDataRec
    {
       public int     receiverRecID;
