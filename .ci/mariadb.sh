@@ -9,7 +9,7 @@ start)
   rm -rf "$D"; mkdir -p "$D/data" "$D/run"
   mariadb-install-db --no-defaults --user=root --datadir="$D/data" --auth-root-authentication-method=normal \
     --skip-test-db >"$D/install.log" 2>&1 || { cat "$D/install.log"; exit 1; }
-  mariadbd --no-defaults --user=root --datadir="$D/data" --socket="$D/run/mysqld.sock" \
+  setsid mariadbd --no-defaults --user=root --datadir="$D/data" --socket="$D/run/mysqld.sock" \
     --pid-file="$D/run/mysqld.pid" --port=3306 --bind-address=127.0.0.1 --skip-name-resolve \
     --character-set-server=utf8mb4 --collation-server=utf8mb4_general_ci --log-error="$D/err.log" >/dev/null 2>&1 &
   echo $! > "$D/run/server.pid"

@@ -8,8 +8,6 @@ using MySql.Data.MySqlClient;
 using System.Data.OleDb;
 
 using TormeLio.Utilities;
-using TormeLio.DB;
-using TormeLio.Runtime;
 
 namespace TormeLio
 {

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using TormeLio.Utilities;
+
+namespace TormeLio.Tests
+{
+    /// <summary>
+    /// Runs the program's own handlers from a test: answers the message boxes they show and calls
+    /// their private members.
+    /// </summary>
+    static class Ui
+    {
+        static readonly Type MessageBoxForm = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+
+        /// <summary>
+        /// Runs action; every message box it shows is answered with answer(text) and its text is
+        /// returned, in order.
+        /// </summary>
+        public static List<string> Answering(Func<string, DialogResult> answer, Action action)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.GetType() != MessageBoxForm || !seen.Add(form))
+                        continue;
+                    string text = (string)MessageBoxForm.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    texts.Add(text);
+                    form.DialogResult = answer(text);
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return texts;
+        }
+
+        public static List<string> Answering(DialogResult answer, Action action)
+        {
+            return Answering(text => answer, action);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            MethodInfo info = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length);
+            try { return info.Invoke(target is Type ? null : target, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        /// <summary>Calls an event handler such as Set_Click with empty arguments.</summary>
+        public static void Click(object form, string handler)
+        {
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+    }
+
+    /// <summary>
+    /// The MariaDB that .ci/run starts: the settings point the program at it.
+    /// </summary>
+    static class Db
+    {
+        public const string ConnStr = "Server=127.0.0.1;Port=3306;Database=tormelio;User ID=tormelio;Password=tormelio";
+
+        /// <summary>Points the settings at MariaDB and gives it a fresh, empty schema.</summary>
+        public static void Fresh()
+        {
+            Empty();
+            Ui.Answering(DialogResult.OK, () => new DBConnForm().SetupDatabase(DBTypes.MySQL, Builder(), false, true));
+        }
+
+        /// <summary>Points the settings at MariaDB and drops every table and procedure.</summary>
+        public static void Empty()
+        {
+            AppConfig config = new AppConfig();
+            config.UpdateAppSetting("DatabaseType", "3");
+            config.UpdateUserConnStr(3, ConnStr);
+            using (MySqlConnection conn = new MySqlConnection(ConnStr))
+            {
+                conn.Open();
+                List<string> drops = new List<string>();
+                using (MySqlDataReader reader = new MySqlCommand("SELECT CONCAT('DROP ', IF(ROUTINE_TYPE IS NULL, 'TABLE ', 'PROCEDURE '), NAME) FROM " +
+                    "(SELECT TABLE_NAME NAME, NULL ROUTINE_TYPE FROM information_schema.TABLES WHERE TABLE_SCHEMA = 'tormelio' UNION " +
+                    "SELECT ROUTINE_NAME, ROUTINE_TYPE FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = 'tormelio') x", conn).ExecuteReader())
+                    while (reader.Read())
+                        drops.Add(reader.GetString(0));
+                foreach (string drop in drops)
+                    new MySqlCommand(drop, conn).ExecuteNonQuery();
+            }
+        }
+
+        public static System.Data.Common.DbConnectionStringBuilder Builder()
+        {
+            return new System.Data.Common.DbConnectionStringBuilder { ConnectionString = ConnStr };
+        }
+
+        public static object Scalar(string sql)
+        {
+            using (MySqlConnection conn = new MySqlConnection(ConnStr))
+            {
+                conn.Open();
+                return new MySqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
+        public static void Exec(string sql)
+        {
+            using (MySqlConnection conn = new MySqlConnection(ConnStr))
+            {
+                conn.Open();
+                new MySqlCommand(sql, conn).ExecuteNonQuery();
+            }
+        }
+    }
+}
