@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -69,6 +70,23 @@ namespace TormeLio.Tests
     }
 
     /// <summary>
+    /// The receiver stand-in that .ci/run starts on /dev/ttyUSB9.
+    /// </summary>
+    static class Station
+    {
+        public const string PortName = "/dev/ttyUSB9";
+
+        public static SerialPort Open()
+        {
+            SerialPort port = new SerialPort(PortName, 19200, Parity.None, 8, StopBits.One);
+            port.DtrEnable = true;
+            port.ReadTimeout = 3000;
+            port.Open();
+            return port;
+        }
+    }
+
+    /// <summary>
     /// The MariaDB that .ci/run starts: the settings point the program at it.
     /// </summary>
     static class Db
@@ -113,6 +131,27 @@ namespace TormeLio.Tests
             {
                 conn.Open();
                 return new MySqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
+        /// <summary>
+        /// A receiver with ID id whose slots match the stand-in's: VP2 Plus ISS, temp/hum, raw
+        /// ISS and leaf/soil, with the inside channel; the stand-in is given the same ID.
+        /// </summary>
+        public static void AddReceiver(int id, string name)
+        {
+            Exec(string.Format("INSERT INTO Receivers (ReceiverRecID, ReceiverName) VALUES ({0}, '{1}')", id, name));
+            string[] names = { "Backyard ISS", "Greenhouse", "Raw ISS", "Garden Soil" };
+            int[] types = { 6, 3, 12, 8 };
+            for (int i = 0; i < 4; i++)
+                Exec(string.Format("INSERT INTO Channels (ReceiverRecID, ChannelIndex, ChannelName, ChannelType) VALUES ({0}, {1}, '{2}', {3})", id, i, names[i], types[i]));
+            Exec(string.Format("INSERT INTO Channels (ReceiverRecID, ChannelIndex, ChannelName, ChannelType) VALUES ({0}, 8, 'Inside', 16)", id));
+            using (SerialPort port = Station.Open())
+            {
+                StationComms sC = new StationComms(port);
+                byte[] setup = sC.ReadSetup();
+                sC.WriteEnvoyID(setup, id);
+                sC.WriteSetup(setup);
             }
         }
 
