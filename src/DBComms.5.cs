@@ -424,6 +424,61 @@ namespace TormeLio
             return result;
         }
 
+        /// <summary>
+        /// Calls a stored procedure with its parameters in order: CALL for MySQL, EXEC for the
+        /// others. keepConnectionOpen leaves the connection open for the next call (the caller
+        /// closes it).
+        /// </summary>
+        public DBResult CallProcedure(string procedure, bool keepConnectionOpen, params object[] values)
+        {
+            string[] names = new string[values.Length];
+            for (int i = 0; i < values.Length; i++)
+                names[i] = "@p" + i;
+            string sql = "CALL " + procedure + "(" + string.Join(", ", names) + ")";
+            if (dbType != DBTypes.MySQL)
+                sql = ConvertMySQLToMSStyle(sql);
+            DBResult result = OpenConnection();
+            if (result != DBResult.DB_SUCCESS)
+                return result;
+            try
+            {
+                NewCommand(sql, values).ExecuteNonQuery();
+            }
+            catch (Exception ex)
+            {
+                eventLogger.LogEvent(ex.Message);
+                eventLogger.LogEvent(procedure);
+                // A data record stored before is skipped, as the other databases ignore duplicates.
+                result = procedure.EndsWith("Rec") && IsDuplicate(ex.Message) ? DBResult.DB_SUCCESS : DBResult.SQLCOMMAND_FAILED;
+            }
+            if (!keepConnectionOpen)
+                CloseConnection();
+            return result;
+        }
+
+        public DBResult InsertReceiver(ReceiverRec rec)
+        {
+            return CallProcedure("InsertReceiver", false, ReceiverValues(rec));
+        }
+
+        public DBResult UpdateReceiver(ReceiverRec rec)
+        {
+            return CallProcedure("UpdateReceiver", false, ReceiverValues(rec));
+        }
+
+        private static object[] ReceiverValues(ReceiverRec rec)
+        {
+            return new object[] { rec.receiverRecID, rec.receiverName, rec.receiverLoc, rec.elevation, rec.latitude,
+                rec.longitude, rec.timeZone, rec.DSNow, rec.intervalIndex, rec.HWRev, rec.FWRev, rec.BWRev,
+                rec.receiverType, rec.settings };
+        }
+
+        public DBResult InsertChannel(ChannelRec rec)
+        {
+            return CallProcedure("InsertChannel", false, rec.receiverRecID, rec.channelIndex, rec.channelName,
+                rec.channelType, rec.repeater, rec.rainCollectorType, rec.rainCollectorInc, rec.settings);
+        }
+
         #region Selected columns
 
         /// <summary>

@@ -25,6 +25,7 @@ class Receiver
     int barOffset;
     TimeSpan clockOffset;
     DateTime archiveStart;
+    DateTime logged;                    // the newest record logged; it stays when the clock is set back
 
     Receiver()
     {
@@ -40,7 +41,8 @@ class Receiver
         for (int i = 0; i < alarms.Length; i++) alarms[i] = 0xFF;
         for (int k = 1; k <= 8; k++) PutShort(alarms, k * 32 + 20, 0x7FFF);
         DateTime now = Now();
-        archiveStart = Floor(now).AddSeconds(-48 * Interval());
+        logged = Floor(now);
+        archiveStart = logged.AddSeconds(-48 * Interval());
     }
 
     static void Main(string[] args)
@@ -130,7 +132,7 @@ class Receiver
                 clockOffset = Time(args[1]) - DateTime.Now;
                 return null;
             case "ARCHCLEAR":
-                archiveStart = Floor(Now());
+                archiveStart = logged = Floor(Now());
                 return null;
             case "ARCHCOUNT": return Records(Time(args[1]), int.MaxValue).Count.ToString();
             case "ARCH":
@@ -159,11 +161,16 @@ class Receiver
         return slot;
     }
 
-    /// <summary>The archive times after 'after', oldest first: one per interval since the clear.</summary>
+    /// <summary>
+    /// The archive times after 'after', oldest first: one per interval from the clear to the
+    /// newest record logged.
+    /// </summary>
     List<DateTime> Records(DateTime after, int max)
     {
         List<DateTime> times = new List<DateTime>();
-        DateTime last = Floor(Now());
+        if (Floor(Now()) > logged)
+            logged = Floor(Now());
+        DateTime last = logged;
         DateTime t = archiveStart.AddSeconds(Interval());
         if (after >= t)
             t = Floor(after).AddSeconds(Interval());
