@@ -39,6 +39,7 @@ class Receiver
         setup[17] = 0x01;
         for (int i = 24; i < 32; i++) setup[i] = 0;
         for (int i = 0; i < alarms.Length; i++) alarms[i] = 0xFF;
+        alarms[4] = alarms[5] = 0;      // barometer trend: 0 is unset
         for (int k = 1; k <= 8; k++) PutShort(alarms, k * 32 + 20, 0x7FFF);
         DateTime now = Now();
         logged = Floor(now);
