@@ -241,18 +241,18 @@ namespace TormeLio
         }
 
         /// <summary>
-        /// Runs a statement that returns no rows. keepConnectionOpen leaves the connection open for
-        /// the next statement (the caller closes it); logStatement records the statement in the
-        /// event log.
+        /// Runs a statement that returns no rows, with its @values in order. keepConnectionOpen
+        /// leaves the connection open for the next statement (the caller closes it); logStatement
+        /// records the statement in the event log.
         /// </summary>
-        public DBResult ExecuteSQLStmt(string sql, bool keepConnectionOpen, bool logStatement)
+        public DBResult ExecuteSQLStmt(string sql, bool keepConnectionOpen, bool logStatement, params object[] values)
         {
             DBResult result = OpenConnection();
             if (result != DBResult.DB_SUCCESS)
                 return result;
             try
             {
-                NewCommand(sql).ExecuteNonQuery();
+                NewCommand(sql, values).ExecuteNonQuery();
                 if (logStatement)
                     eventLogger.LogEvent(sql);
             }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
+using TormeLio;
 using TormeLio.Utilities;
 
 namespace TormeLio.Tests
@@ -19,9 +20,9 @@ namespace TormeLio.Tests
 
         /// <summary>
         /// Runs action; every message box it shows is answered with answer(text) and its text is
-        /// returned, in order.
+        /// returned, in order. Any other dialog it shows is handed once to onDialog.
         /// </summary>
-        public static List<string> Answering(Func<string, DialogResult> answer, Action action)
+        public static List<string> Answering(Func<string, DialogResult> answer, Action action, Action<Form> onDialog = null)
         {
             List<string> texts = new List<string>();
             HashSet<Form> seen = new HashSet<Form>();
@@ -30,8 +31,16 @@ namespace TormeLio.Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (form.GetType() != MessageBoxForm || !seen.Add(form))
+                    if (!form.Visible || !seen.Add(form))
                         continue;
+                    if (form.GetType() != MessageBoxForm)
+                    {
+                        if (onDialog != null && form.Modal)
+                            onDialog(form);
+                        else
+                            seen.Remove(form);
+                        continue;
+                    }
                     string text = (string)MessageBoxForm.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                     texts.Add(text);
                     form.DialogResult = answer(text);
@@ -43,9 +52,9 @@ namespace TormeLio.Tests
             return texts;
         }
 
-        public static List<string> Answering(DialogResult answer, Action action)
+        public static List<string> Answering(DialogResult answer, Action action, Action<Form> onDialog = null)
         {
-            return Answering(text => answer, action);
+            return Answering(text => answer, action, onDialog);
         }
 
         public static object Call(object target, string method, params object[] args)
@@ -66,6 +75,35 @@ namespace TormeLio.Tests
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+    }
+
+    /// <summary>
+    /// The channel type tables TormeLio.Main fills at the start, filled the same way once.
+    /// </summary>
+    static class Program
+    {
+        public static void Start()
+        {
+            lock (AppGlobals.ChnTypesDictionary)
+            {
+                if (AppGlobals.ChnTypesDictionary.Count > 0)
+                    return;
+                string[] names = { "Vantage Vue ISS", "Temperature", null, "Temperature/Humidity", "Wind", "Vantage Pro2 ISS",
+                    "Vantage Pro2 Plus ISS", null, "Leaf/Soil Moisture", "Rain", "Off", "Leaf/Soil Raw Signals", "Vantage Pro2 ISS Raw Signals" };
+                DBTable[] tables = { DBTable.TBL_ISSDATA, DBTable.TBL_TEMPHUMDATA, 0, DBTable.TBL_TEMPHUMDATA, DBTable.TBL_WINDDATA,
+                    DBTable.TBL_ISSDATA, DBTable.TBL_ISSDATA, 0, DBTable.TBL_LEAFSOILDATA, DBTable.TBL_RAINDATA, 0, DBTable.TBL_RAWDATA, DBTable.TBL_RAWDATA };
+                for (int i = 0; i < names.Length; i++)
+                {
+                    if (names[i] == null)
+                        continue;
+                    AppGlobals.ChnTypesDictionary.Add((AppGlobals.ChannelTypes)i, names[i]);
+                    if (tables[i] != 0)
+                        AppGlobals.ChnTypesToDBTableDictionary.Add((AppGlobals.ChannelTypes)i, tables[i]);
+                }
+                AppGlobals.ChnTypesDictionary.Add(AppGlobals.ChannelTypes.CHTYPE_INSIDE, "Inside (Receiver) Data");
+                AppGlobals.ChnTypesToDBTableDictionary.Add(AppGlobals.ChannelTypes.CHTYPE_INSIDE, DBTable.TBL_INSIDEDATA);
+            }
         }
     }
 
