@@ -22,6 +22,9 @@ namespace TormeLio
         private string query;
         private EventLogger eventLogger = new EventLogger();
 
+        /// <summary>The error message of the last statement that failed.</summary>
+        public string LastErrorMessage { get; private set; }
+
         private OleDbConnection oleDbConn;
         private SqlConnection sqlConn;
         private MySqlConnection mysqlConn;
@@ -258,6 +261,7 @@ namespace TormeLio
             }
             catch (Exception ex)
             {
+                LastErrorMessage = ex.Message;
                 eventLogger.LogEvent(ex.Message);
                 eventLogger.LogEvent(sql);
                 result = DBResult.SQLCOMMAND_FAILED;
