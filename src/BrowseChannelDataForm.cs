@@ -1364,7 +1364,7 @@ namespace TormeLio {
                         } else if (str == "Barometer") {
                             range.NumberFormat = "0.00";
                         } else if (str == "RainAmount" || str == "ET") {
-                            if (Units.rain == RainUnit.unitClicks) {
+                            if (Units.rain == Unit.inches) {
                                 range.NumberFormat = "0.00";
                             } else {
                                 range.NumberFormat = "0.0";
@@ -1454,7 +1454,12 @@ namespace TormeLio {
 
             // Launch the file
             if (File.Exists(fileName)) {
-                Process.Start(fileName);
+                try {
+                    Process.Start(fileName);
+                } catch (System.ComponentModel.Win32Exception) {
+                    // Mono starts no viewer for a data file itself; the desktop's opener does.
+                    Process.Start("xdg-open", "\"" + fileName + "\"");
+                }
             }
 
             this.Cursor = Cursors.Default;
@@ -2682,7 +2687,11 @@ namespace TormeLio {
             
             string logFile = Path.GetDirectoryName(Application.ExecutablePath) + "\\EventLog.txt";
             if (File.Exists(logFile)) {
-                System.Diagnostics.Process.Start(logFile);
+                try {
+                    System.Diagnostics.Process.Start(logFile);
+                } catch (System.ComponentModel.Win32Exception) {
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + logFile + "\"");
+                }
             } else {
                 MessageBox.Show("Event Log doesn't exist.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

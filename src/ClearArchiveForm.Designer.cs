@@ -3,7 +3,7 @@ namespace TormeLio
     partial class ClearArchiveForm
     {
         private System.ComponentModel.IContainer components = null;
-        private new System.Windows.Forms.Label Message;
+        private System.Windows.Forms.Label Message;
         private System.Windows.Forms.Button OK;
 
         protected override void Dispose(bool disposing)

@@ -74,7 +74,7 @@ namespace TormeLio
             this.DaylightSaving.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.DaylightSaving.Location = new System.Drawing.Point(452, 100);
             this.DaylightSaving.Size = new System.Drawing.Size(120, 21);
-            AddLabel("Transmitter", 12, 135, 100);
+            AddLabel("Transmitter", 12, 135, 80);
             AddLabel("Type", 95, 135, 100);
             AddLabel("Name", 300, 135, 100);
             AddLabel("Repeater", 460, 135, 60);

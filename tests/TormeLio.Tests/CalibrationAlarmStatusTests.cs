@@ -10,6 +10,11 @@ namespace TormeLio.Tests
 {
     public class CalibrationAlarmStatusTests
     {
+        public CalibrationAlarmStatusTests()
+        {
+            Program.Start();
+        }
+
         [Fact]
         public void HumidityOffsetSetIsWhatTheReceiverReturns()
         {

@@ -8,9 +8,13 @@ namespace TormeLio.Tests
 {
     public class ConfigurationTests
     {
-        static IESetupForm Open(SerialPort port)
+        public ConfigurationTests()
         {
             Program.Start();
+        }
+
+        static IESetupForm Open(SerialPort port)
+        {
             IESetupForm form = new IESetupForm(port) { justConfig = true };
             Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Call(form, "IESetupForm_Load", null, EventArgs.Empty)));
             return form;

@@ -8,6 +8,11 @@ namespace TormeLio.Tests
 {
     public class DatabaseTests
     {
+        public DatabaseTests()
+        {
+            Program.Start();
+        }
+
         [Fact]
         public void FirstSetupCreatesTheSchemaAndASecondFindsNothingToDo()
         {

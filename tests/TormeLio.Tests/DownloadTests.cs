@@ -8,6 +8,11 @@ namespace TormeLio.Tests
 {
     public class DownloadTests
     {
+        public DownloadTests()
+        {
+            Program.Start();
+        }
+
         static string Download(bool full, bool weatherLink = false)
         {
             using (SerialPort port = Station.Open())
@@ -38,7 +43,6 @@ namespace TormeLio.Tests
         [Fact]
         public void ADownloadStoresEachSlotsRowsAndThenOnlyNewerOnes()
         {
-            Program.Start();
             Db.Fresh();
             Db.AddReceiver(12, "Downloader");
             FreshArchive(4);
@@ -70,7 +74,6 @@ namespace TormeLio.Tests
         [Fact]
         public void AnUnknownReceiverIsRefusedAndAFullWeatherLinkExportWritesFilesOnly()
         {
-            Program.Start();
             Db.Fresh();
             Db.AddReceiver(13, "Exporter");
             FreshArchive(3);

@@ -8,6 +8,11 @@ namespace TormeLio.Tests
 {
     public class ExportImportTests
     {
+        public ExportImportTests()
+        {
+            Program.Start();
+        }
+
         const string Snapshot = "SELECT CONCAT_WS('|', " +
             "(SELECT GROUP_CONCAT(ReceiverRecID, ReceiverName, Latitude ORDER BY ReceiverRecID) FROM Receivers), " +
             "(SELECT GROUP_CONCAT(ReceiverRecID, ChannelIndex, ChannelName, ChannelType ORDER BY ChannelIndex) FROM Channels), " +
@@ -42,7 +47,6 @@ namespace TormeLio.Tests
         [Fact]
         public void AnExportImportedIntoAnEmptyDatabaseGivesTheSameRowsOnce()
         {
-            Program.Start();
             Db.Fresh();
             Db.Exec("INSERT INTO Receivers (ReceiverRecID, ReceiverName, Latitude) VALUES (21, 'O''Brien, Hill', 45.5)");
             Db.Exec("INSERT INTO Channels (ReceiverRecID, ChannelIndex, ChannelName, ChannelType) VALUES (21, 0, 'ISS', 5), (21, 8, 'Inside', 16)");

@@ -8,6 +8,11 @@ namespace TormeLio.Tests
 {
     public class ReceiverSettingsTests
     {
+        public ReceiverSettingsTests()
+        {
+            Program.Start();
+        }
+
         static T Open<T>(SerialPort port, string load) where T : Form
         {
             T form = (T)Activator.CreateInstance(typeof(T), port);

@@ -12,6 +12,11 @@ namespace TormeLio.Tests
 {
     public class ReceiverTests
     {
+        public ReceiverTests()
+        {
+            Program.Start();
+        }
+
         [Fact]
         public void ThePortDialogsTestFindsTheReceiver()
         {

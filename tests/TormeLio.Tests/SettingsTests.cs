@@ -11,6 +11,11 @@ namespace TormeLio.Tests
 {
     public class SettingsTests
     {
+        public SettingsTests()
+        {
+            Program.Start();
+        }
+
         [Fact]
         public void SettingAndConnectionStringRoundTripThroughTheConfigFile()
         {

@@ -20,12 +20,13 @@ namespace TormeLio.Tests
 
         /// <summary>
         /// Runs action; every message box it shows is answered with answer(text) and its text is
-        /// returned, in order. Any other dialog it shows is handed once to onDialog.
+        /// returned, in order. Any other form it shows is handed once to onDialog.
         /// </summary>
         public static List<string> Answering(Func<string, DialogResult> answer, Action action, Action<Form> onDialog = null)
         {
             List<string> texts = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>();
+            // Forms already open (left by an earlier test) are not this action's.
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
@@ -35,10 +36,8 @@ namespace TormeLio.Tests
                         continue;
                     if (form.GetType() != MessageBoxForm)
                     {
-                        if (onDialog != null && form.Modal)
+                        if (onDialog != null)
                             onDialog(form);
-                        else
-                            seen.Remove(form);
                         continue;
                     }
                     string text = (string)MessageBoxForm.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -79,31 +78,62 @@ namespace TormeLio.Tests
     }
 
     /// <summary>
-    /// The channel type tables TormeLio.Main fills at the start, filled the same way once.
+    /// The program's start, TormeLio.Main, which may run once a process: it is run once with no
+    /// settings, through the welcome and a Custom setup onto MariaDB, up to the main window, which
+    /// is then closed. What it showed is kept for the test of the first start.
     /// </summary>
     static class Program
     {
+        public static List<string> FirstStartMessages;
+        public static int FirstStartReceivers = -1;
+
         public static void Start()
         {
-            lock (AppGlobals.ChnTypesDictionary)
+            if (FirstStartMessages != null)
+                return;
+            string file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            System.Xml.Linq.XDocument config = System.Xml.Linq.XDocument.Load(file);
+            config.Root.Element("appSettings").RemoveNodes();
+            config.Root.Element("connectionStrings").RemoveNodes();
+            Db.Empty();
+            config.Save(file);
+            List<string> messages = new List<string>();
+            Func<string, DialogResult> answer = text =>
             {
-                if (AppGlobals.ChnTypesDictionary.Count > 0)
-                    return;
-                string[] names = { "Vantage Vue ISS", "Temperature", null, "Temperature/Humidity", "Wind", "Vantage Pro2 ISS",
-                    "Vantage Pro2 Plus ISS", null, "Leaf/Soil Moisture", "Rain", "Off", "Leaf/Soil Raw Signals", "Vantage Pro2 ISS Raw Signals" };
-                DBTable[] tables = { DBTable.TBL_ISSDATA, DBTable.TBL_TEMPHUMDATA, 0, DBTable.TBL_TEMPHUMDATA, DBTable.TBL_WINDDATA,
-                    DBTable.TBL_ISSDATA, DBTable.TBL_ISSDATA, 0, DBTable.TBL_LEAFSOILDATA, DBTable.TBL_RAINDATA, 0, DBTable.TBL_RAWDATA, DBTable.TBL_RAWDATA };
-                for (int i = 0; i < names.Length; i++)
+                messages.Add(text);
+                return text == "Do you want to add a new receiver?" ? DialogResult.No : DialogResult.OK;
+            };
+            Ui.Answering(answer, () => Ui.Call(typeof(global::TormeLio.TormeLio), "Main"), form =>
+            {
+                if (form is DBSetupForm)
                 {
-                    if (names[i] == null)
-                        continue;
-                    AppGlobals.ChnTypesDictionary.Add((AppGlobals.ChannelTypes)i, names[i]);
-                    if (tables[i] != 0)
-                        AppGlobals.ChnTypesToDBTableDictionary.Add((AppGlobals.ChannelTypes)i, tables[i]);
+                    Ui.Get<RadioButton>(form, "CustomRadioBtn").Checked = true;
+                    Ui.Get<Button>(form, "OKBtn").PerformClick();
                 }
-                AppGlobals.ChnTypesDictionary.Add(AppGlobals.ChannelTypes.CHTYPE_INSIDE, "Inside (Receiver) Data");
-                AppGlobals.ChnTypesToDBTableDictionary.Add(AppGlobals.ChannelTypes.CHTYPE_INSIDE, DBTable.TBL_INSIDEDATA);
-            }
+                else if (form is DBConnForm)
+                {
+                    Ui.Get<ComboBox>(form, "DBTypeComboBox").SelectedIndex = 2;
+                    Ui.Get<TextBox>(form, "ServerName").Text = "127.0.0.1";
+                    Ui.Get<TextBox>(form, "Port").Text = "3306";
+                    Ui.Get<TextBox>(form, "DBName").Text = "tormelio";
+                    Ui.Get<TextBox>(form, "UserName").Text = "tormelio";
+                    Ui.Get<TextBox>(form, "Password").Text = "tormelio";
+                    Ui.Answering(answer, () => Ui.Click(form, "DBConnBtn_Click"));
+                }
+                else if (form is BrowseChannelDataForm)
+                {
+                    Timer closer = new Timer { Interval = 200 };
+                    closer.Tick += (s, e) =>
+                    {
+                        FirstStartReceivers = Ui.Get<ListBox>(form, "EnvoyListBox").Items.Count;
+                        form.Close();
+                        if (!form.Visible)
+                            closer.Stop();
+                    };
+                    closer.Start();
+                }
+            });
+            FirstStartMessages = messages;
         }
     }
 

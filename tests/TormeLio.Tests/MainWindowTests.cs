@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TormeLio.Utilities;
+using Xunit;
+
+namespace TormeLio.Tests
+{
+    public class MainWindowTests
+    {
+        public MainWindowTests()
+        {
+            Program.Start();
+        }
+
+        static BrowseChannelDataForm OpenBrowser()
+        {
+            BrowseChannelDataForm form = new BrowseChannelDataForm();
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "BrowseChannelDataForm_Load", null, EventArgs.Empty));
+            return form;
+        }
+
+        /// <summary>A receiver with three ISS readings, two of them on 2026-05-01, shown for that day.</summary>
+        static BrowseChannelDataForm BrowseStoredRows(string issColumns)
+        {
+            Db.Fresh();
+            Db.AddReceiver(31, "Browsed");
+            Db.Exec("INSERT INTO ISSData (ReceiverRecID, ChannelIndex, RecDateTime, TempOut, HumOut) VALUES " +
+                "(31, 0, '2026-05-01 10:00:00', 725, 40), (31, 0, '2026-05-01 11:00:00', 735, 41), (31, 0, '2026-05-03 10:00:00', 745, 42)");
+            Db.Exec("INSERT INTO InsideData (ReceiverRecID, ChannelIndex, RecDateTime, TempIn) VALUES (31, 8, '2026-05-01 10:00:00', 700)");
+            AppConfig config = new AppConfig();
+            config.UpdateAppSetting("ISSSelectedCols", issColumns);
+            config.UpdateAppSetting("InsideSelectedCols", "TempIn");
+            config.UpdateAppSetting("BrowserChannelIndex", "0");
+            new DBComms().LoadSelectedColumns();
+            BrowseChannelDataForm form = OpenBrowser();
+            Ui.Get<DateTimePicker>(form, "FromDate").Value = new DateTime(2026, 5, 1);
+            Ui.Get<DateTimePicker>(form, "ToDate").Value = new DateTime(2026, 5, 1, 23, 59, 59);
+            Ui.Answering(DialogResult.OK, () => Ui.Click(form, "RefreshButton_Click"));
+            return form;
+        }
+
+        static DataGridView Grid(BrowseChannelDataForm form)
+        {
+            return Ui.Get<DataGridView>(form, "ChannelDataGridView");
+        }
+
+        [Fact]
+        public void FirstStartWithNoSettingsRunsTheWelcomeAndCustomSetupOntoMariaDB()
+        {
+            Assert.Equal(new[] { "Welcome to Weather Data Transfer Utility. \n\nPlease set up the database.",
+                "Database setup successfully.", "Do you want to add a new receiver?" }, Program.FirstStartMessages);
+            Assert.Equal(0, Program.FirstStartReceivers);
+        }
+
+        [Fact]
+        public void BrowsingShowsTheStoredRowsOfTheDatesInTheChosenUnits()
+        {
+            Units.temperature = Unit.Celsius;
+            try
+            {
+                BrowseChannelDataForm form = BrowseStoredRows("TempOut,HumOut");
+                DataGridView grid = Grid(form);
+                Assert.Equal(2, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                Assert.Equal("22.5", grid.Rows[0].Cells["TempOut_TX1"].Value);
+                Assert.Equal("23.1", grid.Rows[1].Cells["TempOut_TX1"].Value);
+                Assert.Equal("21.1", grid.Rows[0].Cells["TempIn_TX9"].Value);
+                Assert.StartsWith("Temp", grid.Columns["TempOut_TX1"].HeaderText);
+                Assert.Contains("°C", grid.Columns["TempOut_TX1"].HeaderText);
+            }
+            finally
+            {
+                Units.temperature = Unit.Fahrenheit;
+            }
+        }
+
+        [Fact]
+        public void SelectedDataFieldsAreTheGridsColumns()
+        {
+            BrowseChannelDataForm form = BrowseStoredRows("TempOut,HumOut");
+            Ui.Answering(DialogResult.OK, () => Ui.Click(form, "ColSelectBtn_Click"), dialog =>
+            {
+                Ui.Click(dialog, "ClearAllBtn_Click");
+                ((CheckBox)dialog.Controls.Find("HumOut", true)[0]).Checked = true;
+                Ui.Get<Button>(dialog, "OKBtn").PerformClick();
+            });
+            Assert.Equal("HumOut", new AppConfig().GetAppSetting("ISSSelectedCols"));
+            DataGridView grid = Grid(form);
+            Assert.NotNull(grid.Columns["HumOut_TX1"]);
+            Assert.Null(grid.Columns["TempOut_TX1"]);
+            Assert.Equal("41", grid.Rows[1].Cells["HumOut_TX1"].Value);
+        }
+
+        [Fact]
+        public void DeletingSelectedRecordsRemovesThemFromEachTableOfTheReceiver()
+        {
+            BrowseChannelDataForm form = BrowseStoredRows("TempOut");
+            Grid(form).ClearSelection();
+            Grid(form).Rows[0].Selected = true;
+            var texts = Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "DeleteBtn_Click"));
+            Assert.Equal(new[] { "Are you SURE you want to delete the selected 1 records?", "Records deleted." }, texts);
+            Assert.Equal(2L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM ISSData WHERE ReceiverRecID = 31")));
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM InsideData WHERE ReceiverRecID = 31")));
+            Assert.Equal(1, Grid(form).Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+        }
+
+        [Fact]
+        public void TheGridIsExportedToCSV()
+        {
+            BrowseChannelDataForm form = BrowseStoredRows("TempOut");
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
+            Ui.Answering(DialogResult.OK, () => Ui.Click(form, "ExcelBtn_Click"), dialog =>
+            {
+                if (!(dialog is BrowseChannelDataForm))
+                {
+                    // Mono's save dialog: the file name box is its second plain combo box.
+                    dialog.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = file;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                }
+            });
+            string[] lines = File.ReadAllLines(file);
+            string separator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+            Assert.Equal(3, lines.Length);
+            Assert.StartsWith("Day of the Week " + separator + "Date Time " + separator + "Temp", lines[0]);
+            Assert.EndsWith(separator + "72.5" + separator + "70.0", lines[1]);
+            Assert.Equal(Path.GetDirectoryName(file), new AppConfig().GetAppSetting("BrowserExcelExportDir"));
+        }
+
+        [Fact]
+        public void ReceiverDevicesListsTheReceiverAndDeletesIt()
+        {
+            BrowseChannelDataForm form = BrowseStoredRows("TempOut");
+            int listed = -1;
+            var texts = Ui.Answering(DialogResult.Yes, () => Ui.Click(form, "envoysToolStripMenuItem_Click"), dialog =>
+            {
+                if (dialog is EnvoyBrowserForm)
+                {
+                    listed = Ui.Get<DataGridView>(dialog, "EnvoyGridView").Rows.Count;
+                    Ui.Answering(DialogResult.Yes, () => Ui.Click(dialog, "DeleteBtn_Click"));
+                    dialog.Close();
+                }
+            });
+            Assert.Equal(1, listed);
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM Receivers")));
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM ISSData")));
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM Channels")));
+            Assert.Empty(Ui.Get<ListBox>(form, "EnvoyListBox").Items);
+        }
+
+        [Fact]
+        public void AutomaticDownloadSettingsStartTheTimer()
+        {
+            Db.Fresh();
+            BrowseChannelDataForm form = OpenBrowser();
+            Ui.Answering(DialogResult.OK, () => Ui.Click(form, "SetAutoDownloadToolStripMenuItem_Click"), dialog =>
+            {
+                Ui.Get<CheckBox>(dialog, "AutoDownloadCheckBox").Checked = true;
+                Ui.Get<TextBox>(dialog, "DownloadInterval").Text = "5";
+                Ui.Get<Button>(dialog, "Set").PerformClick();
+            });
+            Timer timer = Ui.Get<Timer>(form, "AutoDLTimer");
+            Assert.True(timer.Enabled);
+            Assert.Equal(300000, timer.Interval);
+            Assert.Equal("5", new AppConfig().GetAppSetting("AutoDownloadInterval"));
+            timer.Stop();
+            new AppConfig().UpdateAppSetting("AutoDownload", "0");
+        }
+
+        [Fact]
+        public void OpenEventLogOpensTheLogOrSaysThereIsNone()
+        {
+            Db.Fresh();
+            BrowseChannelDataForm form = OpenBrowser();
+            string log = Path.GetDirectoryName(Application.ExecutablePath) + "/EventLog.txt";
+            File.Delete(log);
+            Assert.Equal(new[] { "Event Log doesn't exist." }, Ui.Answering(DialogResult.OK, () => Ui.Click(form, "openEventLogToolStripMenuItem_Click")));
+            new EventLogger().LogEvent("test entry");
+            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "openEventLogToolStripMenuItem_Click")));
+        }
+    }
+}
