@@ -82,8 +82,8 @@ namespace TormeLio
             if (type == (int)AppGlobals.ChannelTypes.CHTYPE_OFF)
                 return;
             bool temp = type == 0 || type == 1 || type == 3 || type == 5 || type == 6 || type == 12;
-            bool hum = type == 0 || type == 3 || type == 5 || type == 6 || type == 12;
-            bool wind = type == 0 || type == 4 || type == 5 || type == 6 || type == 12;
+            bool hum = Array.IndexOf(SetHumCal.HumTypes, (byte)type) >= 0;
+            bool wind = Array.IndexOf(SetCupSize.WindTypes, (byte)type) >= 0;
             bool plus = type == 6;
             if (temp)
             {

@@ -385,21 +385,8 @@ namespace TormeLio
 
         public DBResult SaveGUID(string guid, int oriReceiverRecID, int newReceiverRecID)
         {
-            DBResult result = OpenConnection();
-            if (result != DBResult.DB_SUCCESS)
-                return result;
-            try
-            {
-                NewCommand("INSERT INTO DataTransferLookup (ReceiverGlobalID, OriReceiverRecID, NewReceiverRecID) " +
-                    "VALUES (@guid, @ori, @new)", guid, oriReceiverRecID, newReceiverRecID).ExecuteNonQuery();
-            }
-            catch (Exception ex)
-            {
-                eventLogger.LogEvent(ex.Message);
-                result = DBResult.SQLCOMMAND_FAILED;
-            }
-            CloseConnection();
-            return result;
+            return ExecuteSQLStmt("INSERT INTO DataTransferLookup (ReceiverGlobalID, OriReceiverRecID, NewReceiverRecID) " +
+                "VALUES (@guid, @ori, @new)", false, false, guid, oriReceiverRecID, newReceiverRecID);
         }
 
         /// <summary>
@@ -407,22 +394,14 @@ namespace TormeLio
         /// </summary>
         public DBResult UpdateRainCollectorType(ArrayList channelRecs)
         {
-            DBResult result = OpenConnection();
-            if (result != DBResult.DB_SUCCESS)
-                return result;
-            try
+            DBResult result = DBResult.DB_SUCCESS;
+            foreach (ChannelRec rec in channelRecs)
             {
-                foreach (ChannelRec rec in channelRecs)
-                {
-                    NewCommand("UPDATE Channels SET RainCollectorType = @type, RainCollectorInc = @inc " +
-                        "WHERE ReceiverRecID = @id AND ChannelIndex = @index",
-                        rec.rainCollectorType, rec.rainCollectorInc, rec.receiverRecID, rec.channelIndex).ExecuteNonQuery();
-                }
-            }
-            catch (Exception ex)
-            {
-                eventLogger.LogEvent(ex.Message);
-                result = DBResult.SQLCOMMAND_FAILED;
+                result = ExecuteSQLStmt("UPDATE Channels SET RainCollectorType = @type, RainCollectorInc = @inc " +
+                    "WHERE ReceiverRecID = @id AND ChannelIndex = @index", true, false,
+                    rec.rainCollectorType, rec.rainCollectorInc, rec.receiverRecID, rec.channelIndex);
+                if (result != DBResult.DB_SUCCESS)
+                    break;
             }
             CloseConnection();
             return result;
@@ -441,22 +420,10 @@ namespace TormeLio
             string sql = "CALL " + procedure + "(" + string.Join(", ", names) + ")";
             if (dbType != DBTypes.MySQL)
                 sql = ConvertMySQLToMSStyle(sql);
-            DBResult result = OpenConnection();
-            if (result != DBResult.DB_SUCCESS)
-                return result;
-            try
-            {
-                NewCommand(sql, values).ExecuteNonQuery();
-            }
-            catch (Exception ex)
-            {
-                eventLogger.LogEvent(ex.Message);
-                eventLogger.LogEvent(procedure);
-                // A data record stored before is skipped, as the other databases ignore duplicates.
-                result = procedure.EndsWith("Rec") && IsDuplicate(ex.Message) ? DBResult.DB_SUCCESS : DBResult.SQLCOMMAND_FAILED;
-            }
-            if (!keepConnectionOpen)
-                CloseConnection();
+            DBResult result = ExecuteSQLStmt(sql, keepConnectionOpen, false, values);
+            // A data record stored before is skipped, as the other databases ignore duplicates.
+            if (result == DBResult.SQLCOMMAND_FAILED && procedure.EndsWith("Rec") && IsDuplicate(LastErrorMessage))
+                result = DBResult.DB_SUCCESS;
             return result;
         }
 

@@ -12,7 +12,7 @@ namespace TormeLio
     public partial class SetHumCal : Form
     {
         /// <summary>Slot types that carry a humidity sensor.</summary>
-        private static readonly byte[] HumTypes = { 0, 3, 5, 6, 12 };
+        internal static readonly byte[] HumTypes = { 0, 3, 5, 6, 12 };
         public StationComms sC;
         private byte[] hums;
         private sbyte[] humCal;
