@@ -1458,7 +1458,7 @@ namespace TormeLio {
                     Process.Start(fileName);
                 } catch (System.ComponentModel.Win32Exception) {
                     // Mono starts no viewer for a data file itself; the desktop's opener does.
-                    Process.Start("xdg-open", "\"" + fileName + "\"");
+                    Process.Start("xdg-open", "\"" + fileName.Replace('\\', Path.DirectorySeparatorChar) + "\"");
                 }
             }
 
@@ -2690,7 +2690,7 @@ namespace TormeLio {
                 try {
                     System.Diagnostics.Process.Start(logFile);
                 } catch (System.ComponentModel.Win32Exception) {
-                    System.Diagnostics.Process.Start("xdg-open", "\"" + logFile + "\"");
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + logFile.Replace('\\', Path.DirectorySeparatorChar) + "\"");
                 }
             } else {
                 MessageBox.Show("Event Log doesn't exist.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
