@@ -25,6 +25,8 @@ namespace TormeLio
 
         private void ShowStatus()
         {
+            // Mono throws in Clear() while the box holds a selection.
+            textBox1.Select(0, 0);
             textBox1.Clear();
             textBox1.AppendText(string.Format("       Transmitter Status at {0}\r\n\r\n", Units.GetTimeStr(DateTime.Now, Units.timeFormat, true)));
             for (int i = 0; i < 8; i++)

@@ -686,6 +686,8 @@ namespace TormeLio
                     // it jump to the top and back.
                     textBox1.Visible = false;
                     pos = GetScrollPos(textBox1.Handle, SB_VERT);
+                    // Mono throws in Clear() while the box holds a selection.
+                    textBox1.Select(0, 0);
                     textBox1.Clear();
                     // The port is opened only for the length of one poll and closed again right
                     // after, so it is free between ticks.
