@@ -117,6 +117,16 @@ namespace TormeLio
                     resultMessage = "This receiver is not in the database. Please add it first with Setup > Add New Receiver.";
                     return;
                 }
+                WeatherLinkProfile profile = WeatherLinkProfile.Load(receiverID);
+                if (fullWeatherlinkExport && profile == null)
+                {
+                    resultMessage = "No WeatherLink export profile is set for this receiver: nothing was exported. Please set one with Setup > WeatherLink Export Profile.";
+                    return;
+                }
+                // A full export writes each profile file afresh.
+                if (fullWeatherlinkExport)
+                    foreach (int slot in profile.slots)
+                        File.Delete(WeatherLinkProfile.FileName(profile.folder, receiver.receiverName, slot));
 
                 DateTime after = NeverFilled;
                 if (!fullDownload)
@@ -126,7 +136,6 @@ namespace TormeLio
                     sC.SetLinkSpeed(DownloadSpeed.Speeds[speed]);
                 recordsTotal = sC.GetArchiveCount(after);
 
-                WeatherLinkProfile profile = WeatherLinkProfile.Load(receiverID);
                 DBResult result = DBResult.DB_SUCCESS;
                 while (!canceled && result == DBResult.DB_SUCCESS)
                 {
@@ -327,6 +336,8 @@ namespace TormeLio
         {
             public List<int> slots = new List<int>();
             public string folder;
+            // The time of each file's last record: a record is appended only after it.
+            private Dictionary<string, DateTime> lastTimes = new Dictionary<string, DateTime>();
 
             public static string Key(int receiverID)
             {
@@ -366,6 +377,15 @@ namespace TormeLio
                         continue;
                     string file = FileName(folder, receiverName, slot);
                     bool header = !File.Exists(file);
+                    DateTime last;
+                    if (!lastTimes.TryGetValue(file, out last))
+                    {
+                        string[] lines = header ? new string[0] : File.ReadAllLines(file);
+                        lastTimes[file] = last = lines.Length > 1 ? DateTime.ParseExact(lines[lines.Length - 1].Substring(0, 16),
+                            "yyyy-MM-dd\tHH:mm", CultureInfo.InvariantCulture) : DateTime.MinValue;
+                    }
+                    if (time <= last)
+                        continue;
                     using (StreamWriter writer = new StreamWriter(file, true))
                     {
                         if (header)
