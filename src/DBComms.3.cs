@@ -379,7 +379,7 @@ namespace TormeLio
             MySqlCmd.Connection = this.mysqlConn;
 
             // Drop table if it exist
-            for (int i = 0; i < Tables.Count; ++i)
+            for (int i = 1; i < Tables.Count; ++i)
             {
                 try
                 {

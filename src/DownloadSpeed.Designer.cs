@@ -24,10 +24,10 @@ namespace TormeLio
             this.Cancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             this.label1.Location = new System.Drawing.Point(12, 15);
-            this.label1.Size = new System.Drawing.Size(130, 20);
+            this.label1.Size = new System.Drawing.Size(165, 20);
             this.label1.Text = "Download speed (baud):";
             this.Speed.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.Speed.Location = new System.Drawing.Point(145, 12);
+            this.Speed.Location = new System.Drawing.Point(180, 12);
             this.Speed.Size = new System.Drawing.Size(80, 21);
             this.Set.Location = new System.Drawing.Point(60, 50);
             this.Set.Size = new System.Drawing.Size(75, 25);
@@ -40,7 +40,7 @@ namespace TormeLio
             this.Cancel.Click += new System.EventHandler(this.Cancel_Click);
             this.AcceptButton = this.Set;
             this.CancelButton = this.Cancel;
-            this.ClientSize = new System.Drawing.Size(234, 88);
+            this.ClientSize = new System.Drawing.Size(272, 88);
             this.Controls.AddRange(new System.Windows.Forms.Control[] { this.label1, this.Speed, this.Set, this.Cancel });
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

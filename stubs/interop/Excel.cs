@@ -6,10 +6,10 @@ using System.Collections;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public enum XlHAlign { xlHAlignCenter = -4108, xlHAlignRight = -4152 }
-    public enum XlVAlign { xlVAlignCenter = -4108 }
-    public enum XlFileFormat { xlWorkbookNormal = -4143 }
-    public enum XlSaveAsAccessMode { xlExclusive = 3 }
+    public enum XlHAlign { xlHAlignCenter, xlHAlignRight }
+    public enum XlVAlign { xlVAlignCenter }
+    public enum XlFileFormat { xlWorkbookNormal }
+    public enum XlSaveAsAccessMode { xlExclusive }
 
     public class Application
     {
