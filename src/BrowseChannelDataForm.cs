@@ -409,8 +409,8 @@ namespace TormeLio {
                         for (int j = 0; j < ChannelListBox.Items.Count; j++) {
                             ChannelListBox.SetSelected(j, true);
                         }
-                    } else if (ChannelListBox.SelectedItems.Count == 0 && ChannelListBox.Items.Count > 0 
-                        || ChannelListBox.SelectedItems.Count == ChannelListBox.Items.Count){
+                    } else if (ChannelListBox.Items.Count > 0 && (ChannelListBox.SelectedItems.Count == 0 
+                        || ChannelListBox.SelectedItems.Count == ChannelListBox.Items.Count)){
                             ChannelListBox.ClearSelected();
                             ChannelListBox.SetSelected(0, true);
                     }
@@ -1746,6 +1746,9 @@ namespace TormeLio {
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e) {
 
+            // Mono's Application.Exit raises no FormClosed, so the window is closed first and its
+            // settings are saved.
+            this.Close();
             Application.Exit();
 
         }
