@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO.Ports;
 using System.Linq;
@@ -18,18 +19,24 @@ namespace TormeLio.Tests
         [Fact]
         public void HumidityOffsetSetIsWhatTheReceiverReturns()
         {
-            using (SerialPort port = Station.Open())
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            bool noHumidity = false;
+            List<string> refused = null;
+            Ui.Menu(main, "humidityCalToolStripMenuItem_Click", dialog =>
             {
-                SetHumCal form = new SetHumCal(port);
-                Ui.Call(form, "SetHumCal_Load", null, EventArgs.Empty);
-                TextBox[] adjusted = Ui.Get<TextBox[]>(form, "adjustedReading");
-                TextBox[] raw = Ui.Get<TextBox[]>(form, "rawReading");
-                Assert.False(adjusted[3].Enabled);
+                TextBox[] adjusted = Ui.Get<TextBox[]>(dialog, "adjustedReading");
+                TextBox[] raw = Ui.Get<TextBox[]>(dialog, "rawReading");
+                noHumidity = !adjusted[3].Enabled;
                 adjusted[0].Text = (int.Parse(raw[0].Text) + 3).ToString();
                 adjusted[2].Text = "250";
-                Assert.Single(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
+                refused = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "Set_Click"));
                 adjusted[2].Text = raw[2].Text;
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.True(noHumidity);
+            Assert.Single(refused);
+            using (SerialPort port = Station.Open())
+            {
                 StationComms sC = new StationComms(port);
                 Assert.Equal(3, sC.ReadHumCal()[0]);
                 sC.CalHums(new byte[9], new sbyte[9]);
@@ -39,39 +46,51 @@ namespace TormeLio.Tests
         [Fact]
         public void AlarmThresholdSetReadsBackAndAReadingBeyondItRaisesTheAlarm()
         {
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            string threshold = Units.AlarmTempGetStr(90 + 40, 90);
+            List<string> refused = new List<string>();
+            DataGridViewRow[] rows = null;
+            Ui.Menu(main, "setAlarmsToolStripMenuItem_Click", dialog =>
+            {
+                DataGridView grid = Ui.Get<DataGridView>(dialog, "AlarmGrid");
+                rows = grid.Rows.Cast<DataGridViewRow>().ToArray();
+                Assert.Equal("----", grid.Rows[0].Cells[2].Value);
+                grid.Rows[0].Cells[2].Value = "500";
+                refused.AddRange(Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "Set_Click")));
+                grid.Rows[0].Cells[2].Value = "warm";
+                refused.AddRange(Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "Set_Click")));
+                grid.Rows[0].Cells[2].Value = threshold;
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.Equal("High Inside Temperature", rows[0].Cells[1].Value);
+            Assert.Contains(rows, r => (string)r.Cells[0].Value == "TX 4" && (string)r.Cells[1].Value == "High Soil Moisture 1");
+            Assert.Equal(2, refused.Count);
+            Assert.StartsWith("Text input 500 out of range.", refused[0]);
+
             using (SerialPort port = Station.Open())
             {
-                Alarms form = new Alarms(port);
-                Ui.Call(form, "Alarms_Load", null, EventArgs.Empty);
-                DataGridView grid = Ui.Get<DataGridView>(form, "AlarmGrid");
-                Assert.Equal("High Inside Temperature", grid.Rows[0].Cells[1].Value);
-                Assert.Equal("----", grid.Rows[0].Cells[2].Value);
-                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[0].Value == "TX 4" && (string)r.Cells[1].Value == "High Soil Moisture 1");
-
-                grid.Rows[0].Cells[2].Value = "500";
-                Assert.StartsWith("Text input 500 out of range.", Assert.Single(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click"))));
-                grid.Rows[0].Cells[2].Value = "warm";
-                Assert.Single(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
-                string threshold = Units.AlarmTempGetStr(90 + 40, 90);
-                grid.Rows[0].Cells[2].Value = threshold;
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
-
-                StationComms sC = new StationComms(port);
                 AlarmBitStruct bits = new AlarmBitStruct();
-                sC.GetAlarmBits(ref bits);
+                new StationComms(port).GetAlarmBits(ref bits);
                 Assert.True(bits.HaveInsideAlarm());
                 StringCollection texts = new StringCollection();
                 bits.GetInsideAlarms(texts);
-                Assert.Equal(new[] { "High Inside Temperature" }, new[] { texts[0] });
+                Assert.Equal("High Inside Temperature", texts[0]);
                 Assert.False(bits.HaveAlarm(0));
+            }
 
-                form = new Alarms(port);
-                Ui.Call(form, "Alarms_Load", null, EventArgs.Empty);
-                grid = Ui.Get<DataGridView>(form, "AlarmGrid");
-                Assert.Equal(threshold, grid.Rows[0].Cells[2].Value);
+            object shown = null;
+            Ui.Menu(main, "setAlarmsToolStripMenuItem_Click", dialog =>
+            {
+                DataGridView grid = Ui.Get<DataGridView>(dialog, "AlarmGrid");
+                shown = grid.Rows[0].Cells[2].Value;
                 grid.Rows[0].Cells[2].Value = "--";
-                Ui.Click(form, "Set_Click");
-                sC.GetAlarmBits(ref bits);
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.Equal(threshold, shown);
+            using (SerialPort port = Station.Open())
+            {
+                AlarmBitStruct bits = new AlarmBitStruct();
+                new StationComms(port).GetAlarmBits(ref bits);
                 Assert.False(bits.HaveInsideAlarm());
             }
         }
@@ -81,14 +100,16 @@ namespace TormeLio.Tests
         {
             Db.Fresh();
             Db.AddReceiver(11, "Status");
-            CHStatus form = new CHStatus(Station.Open());
-            Assert.Empty(Ui.Answering(DialogResult.OK, () =>
-            {
-                Ui.Call(form, "CHStatus_Load", null, EventArgs.Empty);
-                Ui.Call(form, "timer1_Tick", null, EventArgs.Empty);
-            }));
-            string text = Ui.Get<RichTextBox>(form, "textBox1").Text;
-            form.Dispose();
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            Assert.Empty(Ui.Menu(main, "channelStatusToolStripMenuItem_Click"));
+            CHStatus form = Application.OpenForms.OfType<CHStatus>().Last();
+            RichTextBox box = Ui.Get<RichTextBox>(form, "textBox1");
+            box.AppendText("stale");
+            box.Select(box.TextLength / 2, 100);
+            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Call(form, "timer1_Tick", null, EventArgs.Empty)));
+            string text = box.Text;
+            form.Close();
+            Assert.DoesNotContain("stale", text);
             Assert.Contains("TX 1: Backyard ISS", text);
             Assert.Contains("Battery: " + Units.GetVoltageStr(3800) + " V", text);
             Assert.Contains("Status: L (0x02)", text);

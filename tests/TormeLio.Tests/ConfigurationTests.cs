@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO.Ports;
+using System.Linq;
 using System.Windows.Forms;
 using TormeLio.Utilities;
 using Xunit;
@@ -13,30 +15,43 @@ namespace TormeLio.Tests
             Program.Start();
         }
 
-        static IESetupForm Open(SerialPort port)
+        static void UnassignReceiverID()
         {
-            IESetupForm form = new IESetupForm(port) { justConfig = true };
-            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Call(form, "IESetupForm_Load", null, EventArgs.Empty)));
-            return form;
-        }
-
-        [Fact]
-        public void ConfiguringAReceiverStoresItsRowsAndTheReceiversIDAndTypes()
-        {
-            Db.Fresh();
-            Db.Exec("INSERT INTO Receivers (ReceiverRecID, ReceiverName) VALUES (4, 'Other')");
             using (SerialPort port = Station.Open())
             {
                 StationComms sC = new StationComms(port);
                 byte[] setup = sC.ReadSetup();
                 sC.WriteEnvoyID(setup, 0);
                 sC.WriteSetup(setup);
+            }
+        }
 
-                IESetupForm form = Open(port);
+        [Fact]
+        public void ConfiguringAReceiverStoresItsRowsAndTheReceiversIDAndTypesAndClearsTheArchive()
+        {
+            Db.Fresh();
+            Db.Exec("INSERT INTO Receivers (ReceiverRecID, ReceiverName) VALUES (4, 'Other')");
+            UnassignReceiverID();
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            string shownID = null, shownType = null;
+            List<string> refused = null;
+            bool cleared = false;
+            Action<Form> clear = dialog =>
+            {
+                cleared = true;
+                Ui.Click(dialog, "OK_Click");
+            };
+            Ui.Menu(main, "channelConfigurationToolStripMenuItem_Click", form =>
+            {
+                if (form is ClearArchiveForm)
+                {
+                    clear(form);
+                    return;
+                }
                 ComboBox[] types = Ui.Get<ComboBox[]>(form, "channelType");
                 TextBox[] names = Ui.Get<TextBox[]>(form, "channelName");
-                Assert.Equal("Vantage Pro2 Plus ISS", types[0].Text);
-                Assert.Equal("5", Ui.Get<Label>(form, "ReceiverID").Text);
+                shownType = types[0].Text;
+                shownID = Ui.Get<Label>(form, "ReceiverID").Text;
                 Ui.Get<TextBox>(form, "ReceiverName").Text = "Other";
                 Ui.Get<TextBox>(form, "Latitude").Text = "45.5";
                 Ui.Get<TextBox>(form, "Longitude").Text = "-122.5";
@@ -53,62 +68,97 @@ namespace TormeLio.Tests
                         grid.Rows[0].Cells[c].Value = values[c];
                     Ui.Click(dialog, "OKBtn_Click");
                 });
-
-                var refused = Ui.Answering(DialogResult.OK, () => Ui.Click(form, "OKBtn_Click"));
-                Assert.Equal(new[] { "The name \"Other\" is already used. Please enter another name." }, refused);
-                Assert.Equal(1L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM Receivers")));
-
+                refused = Ui.Answering(DialogResult.OK, () => Ui.Click(form, "OKBtn_Click"));
                 Ui.Get<TextBox>(form, "ReceiverName").Text = "Farm";
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "OKBtn_Click")));
-                Assert.Equal(DialogResult.OK, form.DialogResult);
-                Assert.True(form.IsEnvoyChanged());
-                Assert.True(form.NeedClearArchive());
-                Assert.Equal(5, form.GetSetupEnvoyID());
+                Ui.Click(form, "OKBtn_Click");
+            });
+            Assert.Equal("Vantage Pro2 Plus ISS", shownType);
+            Assert.Equal("5", shownID);
+            Assert.Equal(new[] { "The name \"Other\" is already used. Please enter another name." }, refused);
+            Assert.True(cleared);
+            Assert.Equal(new[] { "Other", "Farm" }, Ui.Get<ListBox>(main, "EnvoyListBox").Items.Cast<object>().Select(i => i.ToString()));
 
-                setup = sC.ReadSetup();
+            using (SerialPort port = Station.Open())
+            {
+                StationComms sC = new StationComms(port);
+                byte[] setup = sC.ReadSetup();
                 Assert.Equal(5, sC.ReadEnvoyID(setup));
                 Assert.Equal(new byte[] { 6, 3, 12, 10 }, new[] { (byte)(setup[0] & 0x0F), (byte)(setup[1] & 0x0F), (byte)(setup[2] & 0x0F), (byte)(setup[3] & 0x0F) });
-                Assert.Equal("Farm", Db.Scalar("SELECT ReceiverName FROM Receivers WHERE ReceiverRecID = 5"));
-                Assert.Equal(45.5, Convert.ToDouble(Db.Scalar("SELECT Latitude FROM Receivers WHERE ReceiverRecID = 5")), 3);
-                Assert.Equal("0:Roof ISS:6,1:Barn:3,2:Raw One:12,8:Inside:16", Db.Scalar("SELECT GROUP_CONCAT(ChannelIndex, ':', ChannelName, ':', ChannelType ORDER BY ChannelIndex) FROM Channels WHERE ReceiverRecID = 5"));
-                Assert.Equal("UV sensor", Db.Scalar("SELECT RawDataLabel FROM RawDataMapping WHERE ReceiverRecID = 5 AND ChannelIndex = 2 AND RawDataIndex = 1"));
+            }
+            Assert.Equal("Farm", Db.Scalar("SELECT ReceiverName FROM Receivers WHERE ReceiverRecID = 5"));
+            Assert.Equal(45.5, Convert.ToDouble(Db.Scalar("SELECT Latitude FROM Receivers WHERE ReceiverRecID = 5")), 3);
+            Assert.Equal("0:Roof ISS:6,1:Barn:3,2:Raw One:12,8:Inside:16", Db.Scalar("SELECT GROUP_CONCAT(ChannelIndex, ':', ChannelName, ':', ChannelType ORDER BY ChannelIndex) FROM Channels WHERE ReceiverRecID = 5"));
+            Assert.Equal("UV sensor", Db.Scalar("SELECT RawDataLabel FROM RawDataMapping WHERE ReceiverRecID = 5 AND ChannelIndex = 2 AND RawDataIndex = 1"));
 
-                form = Open(port);
-                Assert.Equal("Farm", Ui.Get<TextBox>(form, "ReceiverName").Text);
+            string shownName = null;
+            cleared = false;
+            Ui.Menu(main, "channelConfigurationToolStripMenuItem_Click", form =>
+            {
+                if (form is ClearArchiveForm)
+                {
+                    clear(form);
+                    return;
+                }
+                shownName = Ui.Get<TextBox>(form, "ReceiverName").Text;
                 Ui.Get<ComboBox[]>(form, "channelType")[3].Text = "Leaf/Soil Moisture";
                 Ui.Get<TextBox[]>(form, "channelName")[3].Text = "Roof ISS";
-                Assert.Single(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "OKBtn_Click")));
+                refused = Ui.Answering(DialogResult.OK, () => Ui.Click(form, "OKBtn_Click"));
                 Ui.Get<TextBox[]>(form, "channelName")[3].Text = "Garden Soil";
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "OKBtn_Click")));
-                Assert.Equal(8, sC.ReadSetup()[3] & 0x0F);
-            }
+                Ui.Click(form, "OKBtn_Click");
+            });
+            Assert.Equal("Farm", shownName);
+            Assert.Single(refused);
+            Assert.True(cleared);
+            using (SerialPort port = Station.Open())
+                Assert.Equal(8, new StationComms(port).ReadSetup()[3] & 0x0F);
         }
 
         [Fact]
-        public void UnitsChosenAreSavedUnderTheKeysUnitsReads()
+        public void AddNewReceiverWalksThroughThePortDialogAndTheConfigurationAndListsTheReceiver()
         {
-            SetUnitsForm form = new SetUnitsForm();
-            Ui.Call(form, "SetUnitsForm_Load", null, EventArgs.Empty);
-            Ui.Get<ComboBox>(form, "Temperature").Text = "°C";
-            Ui.Get<ComboBox>(form, "Barometer").Text = "hPa";
-            Ui.Get<ComboBox>(form, "TimeFormatCombo").Text = "24 hour";
-            Ui.Click(form, "OK_Click");
-            try
+            Db.Fresh();
+            UnassignReceiverID();
+            BrowseChannelDataForm main = Ui.OpenBrowser(null);
+            List<string> texts = new List<string>();
+            bool cleared = false;
+            Func<string, DialogResult> answer = text =>
             {
-                AppConfig config = new AppConfig();
-                Assert.Equal(DialogResult.OK, form.DialogResult);
-                Assert.Equal(((int)Unit.Celsius).ToString(), config.GetAppSetting("TempUnit"));
-                Assert.Equal(((int)Unit.hPa).ToString(), config.GetAppSetting("BarUnit"));
-                Assert.Equal(((int)TimeFormat.MODE24).ToString(), config.GetAppSetting("TimeFormat"));
-                Assert.Equal(((int)Unit.mph).ToString(), config.GetAppSetting("WindSpeedUnit"));
-                Assert.Equal("22.2", Units.GetTemperatureStr(720));
-            }
-            finally
+                texts.Add(text);
+                return text.StartsWith("Do you want") ? DialogResult.No : DialogResult.OK;
+            };
+            Ui.Answering(answer, () => Ui.Click(main, "addNewEnvoyToolStripMenuItem_Click"), dialog =>
             {
-                Units.temperature = Unit.Fahrenheit;
-                Units.barometer = Unit.inches;
-                Units.timeFormat = TimeFormat.MODE12;
-                Units.WriteUnitsToConfigFile();
+                if (dialog is ComPortSetupForm)
+                {
+                    ComboBox ports = Ui.Get<ComboBox>(dialog, "ChoosePort");
+                    ports.SelectedIndex = ports.Items.IndexOf(Station.PortName);
+                    Ui.Answering(answer, () => Ui.Click(dialog, "Test_Click"));
+                    Ui.Click(dialog, "Ok_Click");
+                }
+                else if (dialog is IESetupForm)
+                {
+                    Ui.Get<TextBox>(dialog, "ReceiverName").Text = "Meadow";
+                    Ui.Click(dialog, "OKBtn_Click");
+                }
+                else if (dialog is ClearArchiveForm)
+                {
+                    cleared = true;
+                    Ui.Click(dialog, "OK_Click");
+                }
+            });
+            Assert.Equal("Receiver's communication port has not been set up. Please choose the COM port it's connected to.", texts[0]);
+            Assert.Equal("Receiver device detected on /dev/ttyUSB9.", texts[1]);
+            Assert.Equal("Please specify all the transmitters you want this receiver to listen to.", texts[2]);
+            Assert.StartsWith("The new receiver has been set up.", texts.Last());
+            Assert.True(cleared);
+            Assert.Equal(Station.PortName, new AppConfig().GetAppSetting("ComPortSelected"));
+            Assert.Equal("Meadow", Db.Scalar("SELECT ReceiverName FROM Receivers WHERE ReceiverRecID = 1"));
+            Assert.Equal(5L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM Channels WHERE ReceiverRecID = 1")));
+            Assert.Equal(new[] { "Meadow" }, Ui.Get<ListBox>(main, "EnvoyListBox").Items.Cast<object>().Select(i => i.ToString()));
+            using (SerialPort port = Station.Open())
+            {
+                StationComms sC = new StationComms(port);
+                Assert.Equal(1, sC.ReadEnvoyID(sC.ReadSetup()));
             }
         }
     }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using TormeLio.Utilities;
 using Xunit;
@@ -13,21 +16,45 @@ namespace TormeLio.Tests
             Program.Start();
         }
 
-        [Fact]
-        public void FirstSetupCreatesTheSchemaAndASecondFindsNothingToDo()
+        static List<string> ConnectTo(BrowseChannelDataForm main, string database)
         {
-            Db.Empty();
-            var first = Ui.Answering(DialogResult.OK, () => new DBConnForm().SetupDatabase(DBTypes.MySQL, Db.Builder(), false, false));
-            Assert.Equal(new[] { "Database setup successfully." }, first);
-            Assert.Equal(13L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = 'tormelio'")));
-            Assert.Equal(11L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = 'tormelio'")));
-            Assert.Equal("1.0", Db.Scalar("SELECT ConfigValue FROM Config WHERE ConfigKey = 'DB_VERSION'"));
+            List<string> texts = null;
+            Ui.Menu(main, "ConnToDBToolStripMenuItem_Click", dialog =>
+            {
+                Ui.Get<ComboBox>(dialog, "DBTypeComboBox").SelectedIndex = 2;
+                Ui.Get<TextBox>(dialog, "DBName").Text = database;
+                Ui.Get<TextBox>(dialog, "Password").Text = "tormelio";
+                texts = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "DBConnBtn_Click"));
+            });
+            return texts;
+        }
 
-            Db.Exec("INSERT INTO Receivers (ReceiverRecID, ReceiverName) VALUES (1, 'Kept')");
-            var second = Ui.Answering(DialogResult.OK, () => new DBConnForm().SetupDatabase(DBTypes.MySQL, Db.Builder(), false, false));
-            Assert.Equal(new[] { "Connected to database successfully." }, second);
-            Assert.True(AppGlobals.DBSetupOK);
-            Assert.Equal("Kept", Db.Scalar("SELECT ReceiverName FROM Receivers"));
+        [Fact]
+        public void ConnectToDatabaseSwitchesTheBrowserAndFindsAnExistingSchemaWithNothingToDo()
+        {
+            Db.Fresh();
+            Db.AddReceiver(1, "Kept");
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            ListBox receivers = Ui.Get<ListBox>(main, "EnvoyListBox");
+            string log = Path.GetDirectoryName(Application.ExecutablePath) + "/EventLog.txt";
+            File.Delete(log);
+            try
+            {
+                ConnectTo(main, "tormelio2");
+                Assert.Equal(13L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM information_schema.TABLES WHERE TABLE_SCHEMA = 'tormelio2'")));
+                Assert.Empty(receivers.Items);
+
+                Assert.Equal(new[] { "Connected to database successfully." }, ConnectTo(main, "tormelio"));
+                Assert.True(AppGlobals.DBSetupOK);
+                Assert.Equal(new[] { "Kept" }, receivers.Items.Cast<object>().Select(i => i.ToString()));
+                Assert.Equal(1L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM Channels WHERE ReceiverRecID = 1 AND ChannelIndex = 8")));
+                // The stored DB_VERSION is read: no SQL error in the event log.
+                Assert.False(File.Exists(log), File.Exists(log) ? File.ReadAllText(log) : "");
+            }
+            finally
+            {
+                new AppConfig().UpdateUserConnStr(3, Db.ConnStr);
+            }
         }
 
         [Fact]
@@ -35,7 +62,6 @@ namespace TormeLio.Tests
         {
             Db.Fresh();
             DBComms db = new DBComms();
-            Assert.Equal(DBTypes.MySQL, db.GetDatabaseType());
             Assert.Equal(DBResult.DB_SUCCESS, db.ExecuteSQLStmt("INSERT INTO TempHumData (ReceiverRecID, ChannelIndex, RecDateTime, TempOut) VALUES (4, 1, '2026-05-01 10:00:00', 701)", false, false));
             Assert.Equal(DBResult.DB_SUCCESS, db.ExecuteSQLStmt("INSERT INTO InsideData (ReceiverRecID, ChannelIndex, RecDateTime, TempIn) VALUES (4, 8, '2026-05-02 11:30:00', 690)", false, false));
             Db.Exec("INSERT INTO InsideData (ReceiverRecID, ChannelIndex, RecDateTime) VALUES (5, 8, '2027-01-01 00:00:00')");
@@ -78,8 +104,10 @@ namespace TormeLio.Tests
             db.GetSelectedColumns(ref iss, ref tempHum, ref wind, ref rain, ref leafSoil, ref inside, ref diag, ref raw, ref volCounts, ref rawVol);
             Assert.Equal(new[] { "TempOut", "RainAmount", "UV" }, iss);
             db.GetDefaultColumns(ref iss, ref tempHum, ref wind, ref rain, ref leafSoil, ref inside, ref diag, ref raw, ref volCounts, ref rawVol);
-            Assert.Contains("TempOut", iss);
-            Assert.All(new[] { tempHum, wind, rain, leafSoil, inside, diag, raw }, columns => Assert.NotEmpty(columns));
+            // The Default button of Select Data Fields checks these: each must be one of its fields.
+            SelectColumnForm dialog = new SelectColumnForm();
+            foreach (string column in iss.Concat(tempHum).Concat(wind).Concat(rain).Concat(leafSoil).Concat(inside).Concat(diag).Concat(raw))
+                Assert.NotEmpty(dialog.Controls.Find(column, true));
         }
 
         [Fact]

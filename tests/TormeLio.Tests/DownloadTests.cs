@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Windows.Forms;
+using TormeLio.Utilities;
 using Xunit;
 
 namespace TormeLio.Tests
@@ -13,14 +16,10 @@ namespace TormeLio.Tests
             Program.Start();
         }
 
-        static string Download(bool full, bool weatherLink = false)
+        static string Last(List<string> texts)
         {
-            using (SerialPort port = Station.Open())
-            {
-                DownloadForm form = new DownloadForm(port) { fullDownload = full, fullWeatherlinkExport = weatherLink };
-                var texts = Ui.Answering(DialogResult.OK, () => form.ShowDialog());
-                return Assert.Single(texts);
-            }
+            Assert.NotEmpty(texts);
+            return texts[texts.Count - 1];
         }
 
         static long Count(string table, int id)
@@ -41,13 +40,20 @@ namespace TormeLio.Tests
         }
 
         [Fact]
-        public void ADownloadStoresEachSlotsRowsAndThenOnlyNewerOnes()
+        public void ADownloadStoresEachSlotsRowsThenOnlyNewerOnesAndShowsTheReceiver()
         {
             Db.Fresh();
+            Db.Exec("INSERT INTO Receivers (ReceiverRecID, ReceiverName) VALUES (11, 'Another')");
             Db.AddReceiver(12, "Downloader");
             FreshArchive(4);
+            new AppConfig().UpdateAppSetting("BrowserReceiverID", "11");
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            ListBox receivers = Ui.Get<ListBox>(main, "EnvoyListBox");
+            Assert.Equal("Another", receivers.SelectedItem);
 
-            Assert.Equal("4 records downloaded, 36 rows stored.", Download(false));
+            Assert.Equal(new[] { "4 records downloaded, 36 rows stored." }, Ui.Menu(main, "downloadToolStripMenuItem_Click"));
+            Assert.Equal("Downloader", receivers.SelectedItem);
+            Assert.NotEmpty(Ui.Get<DataGridView>(main, "ChannelDataGridView").Rows);
             Assert.Equal(4, Count("ISSData", 12));
             Assert.Equal(4, Count("TempHumData", 12));
             Assert.Equal(4, Count("RawData", 12));
@@ -63,40 +69,57 @@ namespace TormeLio.Tests
 
             using (SerialPort port = Station.Open())
                 new StationComms(port).SetTime(DateTime.Now.AddDays(1).AddMinutes(30 * 6));
-            Assert.StartsWith("2 records downloaded", Download(false));
+            Assert.StartsWith("2 records downloaded", Last(Ui.Menu(main, "downloadToolStripMenuItem_Click")));
             Assert.Equal(6, Count("ISSData", 12));
 
-            Assert.StartsWith("6 records downloaded", Download(true));
+            Assert.StartsWith("6 records downloaded", Last(Ui.Menu(main, "forceFullDownloadToolStripMenuItem_Click")));
             Assert.Equal(6, Count("ISSData", 12));
             Assert.Equal(24, Count("DiagnosticData", 12));
         }
 
         [Fact]
-        public void AnUnknownReceiverIsRefusedAndAFullWeatherLinkExportWritesFilesOnly()
+        public void AFullWeatherLinkExportWritesEachProfileFileAfreshAndADownloadAppendsOnlyNewRecords()
         {
             Db.Fresh();
             Db.AddReceiver(13, "Exporter");
             FreshArchive(3);
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            Assert.StartsWith("No WeatherLink export profile", Last(Ui.Menu(main, "FullWeatherLinkExportToolStripMenuItem_Click")));
 
-            WLExport profile = new WLExport();
-            profile.SetCurrentReceiverID(13);
-            Ui.Call(profile, "WLExport_Load", null, EventArgs.Empty);
-            CheckedListBox transmitters = Ui.Get<CheckedListBox>(profile, "Transmitters");
-            Assert.Equal("1: Backyard ISS", transmitters.Items[0]);
-            transmitters.SetItemChecked(0, true);
-            transmitters.SetItemChecked(1, true);
-            Ui.Get<TextBox>(profile, "Folder").Text = folder;
-            Ui.Click(profile, "Save_Click");
+            string listed = null;
+            Ui.Menu(main, "weatherlinkExportToolStripMenuItem_Click", dialog =>
+            {
+                CheckedListBox transmitters = Ui.Get<CheckedListBox>(dialog, "Transmitters");
+                listed = (string)transmitters.Items[0];
+                transmitters.SetItemChecked(0, true);
+                transmitters.SetItemChecked(1, true);
+                Ui.Get<TextBox>(dialog, "Folder").Text = folder;
+                Ui.Click(dialog, "Save_Click");
+            });
+            Assert.Equal("1: Backyard ISS", listed);
 
-            Assert.Equal("3 records exported to the WeatherLink files.", Download(true, true));
+            string tx1 = Path.Combine(folder, "Exporter_TX1.txt");
+            for (int i = 0; i < 2; i++)
+            {
+                List<string> texts = Ui.Menu(main, "FullWeatherLinkExportToolStripMenuItem_Click");
+                Assert.StartsWith("Note, to save time, this option creates an export file", texts[0]);
+                Assert.Equal("3 records exported to the WeatherLink files.", Last(texts));
+                Assert.Equal(4, File.ReadAllLines(tx1).Length);
+            }
             Assert.Equal(0, Count("ISSData", 13));
-            string[] iss = File.ReadAllLines(Path.Combine(folder, "Exporter_TX1.txt"));
-            Assert.Equal(4, iss.Length);
-            Assert.StartsWith("Date\tTime\tTempOut\t", iss[0]);
+            Assert.StartsWith("Date\tTime\tTempOut\t", File.ReadAllLines(tx1)[0]);
             Assert.Equal(4, File.ReadAllLines(Path.Combine(folder, "Exporter_TX2.txt")).Length);
             Assert.False(File.Exists(Path.Combine(folder, "Exporter_TX3.txt")));
+
+            using (SerialPort port = Station.Open())
+                new StationComms(port).SetTime(DateTime.Now.AddDays(1).AddMinutes(30 * 5));
+            Assert.StartsWith("5 records downloaded", Last(Ui.Menu(main, "downloadToolStripMenuItem_Click")));
+            string[] lines = File.ReadAllLines(tx1);
+            Assert.Equal(6, lines.Length);
+            string[] times = lines.Skip(1).Select(l => l.Substring(0, 16)).ToArray();
+            Assert.Equal(times.OrderBy(t => t).Distinct(), times);
 
             using (SerialPort port = Station.Open())
             {
@@ -105,8 +128,21 @@ namespace TormeLio.Tests
                 sC.WriteEnvoyID(setup, 99);
                 sC.WriteSetup(setup);
             }
-            Assert.Equal("This receiver is not in the database. Please add it first with Setup > Add New Receiver.", Download(false));
-            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM ISSData")));
+            Assert.Equal("This receiver is not in the database. Please add it first with Setup > Add New Receiver.",
+                Last(Ui.Menu(main, "downloadToolStripMenuItem_Click")));
+            Assert.Equal(5, Count("ISSData", 13));
+        }
+
+        [Fact]
+        public void TheAutomaticDownloadTimerStoresTheNewRecordsWithNoMessage()
+        {
+            Db.Fresh();
+            Db.AddReceiver(14, "Timed");
+            FreshArchive(2);
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Call(main, "AutoDLTimer_Tick", null, EventArgs.Empty)));
+            Assert.False(AppGlobals.AutoDLInProgress);
+            Assert.Equal(2, Count("ISSData", 14));
         }
     }
 }

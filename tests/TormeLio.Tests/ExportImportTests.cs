@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using TormeLio.Utilities;
 using Xunit;
@@ -20,28 +22,35 @@ namespace TormeLio.Tests
             "(SELECT GROUP_CONCAT(ReceiverRecID, RecDateTime, TempIn ORDER BY RecDateTime) FROM InsideData), " +
             "(SELECT GROUP_CONCAT(ReceiverRecID, ChannelIndex, RecDateTime, RadioAFC ORDER BY ChannelIndex, RecDateTime) FROM DiagnosticData))";
 
-        static void Export(string file, DateTime? from, DateTime? to)
+        static void Export(BrowseChannelDataForm main, string file, DateTime? from, DateTime? to)
         {
-            ExportForm form = new ExportForm();
-            Ui.Call(form, "ExportForm_Load", null, EventArgs.Empty);
-            Ui.Get<CheckBox>(form, "AllDates").Checked = from == null;
-            if (from != null)
+            List<string> texts = null;
+            Ui.Menu(main, "exportToolStripMenuItem_Click", form =>
             {
-                Ui.Get<DateTimePicker>(form, "FromDate").Value = from.Value;
-                Ui.Get<DateTimePicker>(form, "ToDate").Value = to.Value;
-            }
-            Ui.Get<TextBox>(form, "FileName").Text = file;
-            var texts = Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Export_Click"));
+                Ui.Get<CheckBox>(form, "AllDates").Checked = from == null;
+                if (from != null)
+                {
+                    Ui.Get<DateTimePicker>(form, "FromDate").Value = from.Value;
+                    Ui.Get<DateTimePicker>(form, "ToDate").Value = to.Value;
+                }
+                Ui.Get<TextBox>(form, "FileName").Text = file;
+                texts = Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Export_Click"));
+            });
             Assert.Equal(new[] { "Database Export finished successfully." }, texts);
         }
 
-        static string Import(string file, out bool imported)
+        static string Import(BrowseChannelDataForm main, string file)
         {
-            ImportForm form = new ImportForm(file);
-            string text = Assert.Single(Ui.Answering(DialogResult.OK, () => form.ShowDialog()));
-            imported = form.IsDataImported();
+            List<string> texts = Ui.Menu(main, "importToolStripMenuItem_Click", dialog =>
+            {
+                if (dialog is ImportForm)
+                    return;
+                // Mono's open dialog: the file name box is its second plain combo box.
+                dialog.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = file;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
             Assert.False(AppGlobals.DBImportInProgress);
-            return text;
+            return Assert.Single(texts);
         }
 
         [Fact]
@@ -59,27 +68,26 @@ namespace TormeLio.Tests
             string before = (string)Db.Scalar(Snapshot);
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            BrowseChannelDataForm main = Ui.OpenBrowser();
 
-            Export(Path.Combine(folder, "all.zip"), null, null);
+            Export(main, Path.Combine(folder, "all.zip"), null, null);
             Assert.Equal(folder, new AppConfig().GetAppSetting("ExportDir"));
-            Export(Path.Combine(folder, "range.zip"), new DateTime(2026, 1, 15), new DateTime(2026, 2, 15));
+            Export(main, Path.Combine(folder, "range.zip"), new DateTime(2026, 1, 15), new DateTime(2026, 2, 15));
             ZipUtil.Extract(Path.Combine(folder, "range.zip"), Path.Combine(folder, "range"));
             string[] iss = File.ReadAllLines(Path.Combine(folder, "range", "ISSData.txt"));
             Assert.Equal(3, iss.Length);
             Assert.Contains(",2026-02-01 11:00:00,", iss[2]);
 
             Db.Fresh();
-            bool imported;
-            Assert.StartsWith("Database Import finished successfully.", Import(Path.Combine(folder, "all.zip"), out imported));
-            Assert.True(imported);
+            Assert.StartsWith("Database Import finished successfully.", Import(main, Path.Combine(folder, "all.zip")));
             Assert.Equal(before, Db.Scalar(Snapshot));
+            Assert.Equal(new[] { "O'Brien, Hill" }, Ui.Get<ListBox>(main, "EnvoyListBox").Items.Cast<object>().Select(i => i.ToString()));
 
-            Assert.Equal("Database Import finished successfully. 0 rows imported, 11 already stored.", Import(Path.Combine(folder, "all.zip"), out imported));
-            Assert.False(imported);
+            Assert.Equal("Database Import finished successfully. 0 rows imported, 11 already stored.", Import(main, Path.Combine(folder, "all.zip")));
             Assert.Equal(before, Db.Scalar(Snapshot));
 
             Db.Exec("DELETE FROM DataTransferLookup");
-            Import(Path.Combine(folder, "all.zip"), out imported);
+            Import(main, Path.Combine(folder, "all.zip"));
             Assert.Equal("O'Brien, Hill (2)", Db.Scalar("SELECT ReceiverName FROM Receivers WHERE ReceiverRecID = 22"));
             Assert.Equal(3L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM ISSData WHERE ReceiverRecID = 22")));
         }

@@ -14,13 +14,6 @@ namespace TormeLio.Tests
             Program.Start();
         }
 
-        static BrowseChannelDataForm OpenBrowser()
-        {
-            BrowseChannelDataForm form = new BrowseChannelDataForm();
-            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "BrowseChannelDataForm_Load", null, EventArgs.Empty));
-            return form;
-        }
-
         /// <summary>A receiver with three ISS readings, two of them on 2026-05-01, shown for that day.</summary>
         static BrowseChannelDataForm BrowseStoredRows(string issColumns)
         {
@@ -34,7 +27,7 @@ namespace TormeLio.Tests
             config.UpdateAppSetting("InsideSelectedCols", "TempIn");
             config.UpdateAppSetting("BrowserChannelIndex", "0");
             new DBComms().LoadSelectedColumns();
-            BrowseChannelDataForm form = OpenBrowser();
+            BrowseChannelDataForm form = Ui.OpenBrowser();
             Ui.Get<DateTimePicker>(form, "FromDate").Value = new DateTime(2026, 5, 1);
             Ui.Get<DateTimePicker>(form, "ToDate").Value = new DateTime(2026, 5, 1, 23, 59, 59);
             Ui.Answering(DialogResult.OK, () => Ui.Click(form, "RefreshButton_Click"));
@@ -55,23 +48,47 @@ namespace TormeLio.Tests
         }
 
         [Fact]
-        public void BrowsingShowsTheStoredRowsOfTheDatesInTheChosenUnits()
+        public void BrowsingShowsTheStoredRowsOfTheDates()
         {
-            Units.temperature = Unit.Celsius;
+            BrowseChannelDataForm form = BrowseStoredRows("TempOut,HumOut");
+            DataGridView grid = Grid(form);
+            Assert.Equal(2, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+            Assert.Equal("72.5", grid.Rows[0].Cells["TempOut_TX1"].Value);
+            Assert.Equal("73.5", grid.Rows[1].Cells["TempOut_TX1"].Value);
+            Assert.Equal("70.0", grid.Rows[0].Cells["TempIn_TX9"].Value);
+            Assert.Equal("41", grid.Rows[1].Cells["HumOut_TX1"].Value);
+            Assert.StartsWith("Temp", grid.Columns["TempOut_TX1"].HeaderText);
+        }
+
+        [Fact]
+        public void UnitsSetAreSavedUnderTheKeysUnitsReadsAndTheGridShowsThem()
+        {
+            BrowseChannelDataForm main = BrowseStoredRows("TempOut");
             try
             {
-                BrowseChannelDataForm form = BrowseStoredRows("TempOut,HumOut");
-                DataGridView grid = Grid(form);
-                Assert.Equal(2, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                Ui.Menu(main, "setUnitsToolStripMenuItem_Click", dialog =>
+                {
+                    Ui.Get<ComboBox>(dialog, "Temperature").Text = "°C";
+                    Ui.Get<ComboBox>(dialog, "Barometer").Text = "hPa";
+                    Ui.Get<ComboBox>(dialog, "TimeFormatCombo").Text = "24 hour";
+                    Ui.Click(dialog, "OK_Click");
+                });
+                AppConfig config = new AppConfig();
+                Assert.Equal(((int)Unit.Celsius).ToString(), config.GetAppSetting("TempUnit"));
+                Assert.Equal(((int)Unit.hPa).ToString(), config.GetAppSetting("BarUnit"));
+                Assert.Equal(((int)TimeFormat.MODE24).ToString(), config.GetAppSetting("TimeFormat"));
+                Assert.Equal(((int)Unit.mph).ToString(), config.GetAppSetting("WindSpeedUnit"));
+                DataGridView grid = Grid(main);
                 Assert.Equal("22.5", grid.Rows[0].Cells["TempOut_TX1"].Value);
-                Assert.Equal("23.1", grid.Rows[1].Cells["TempOut_TX1"].Value);
                 Assert.Equal("21.1", grid.Rows[0].Cells["TempIn_TX9"].Value);
-                Assert.StartsWith("Temp", grid.Columns["TempOut_TX1"].HeaderText);
                 Assert.Contains("°C", grid.Columns["TempOut_TX1"].HeaderText);
             }
             finally
             {
                 Units.temperature = Unit.Fahrenheit;
+                Units.barometer = Unit.inches;
+                Units.timeFormat = TimeFormat.MODE12;
+                Units.WriteUnitsToConfigFile();
             }
         }
 
@@ -106,25 +123,28 @@ namespace TormeLio.Tests
         }
 
         [Fact]
-        public void TheGridIsExportedToCSV()
+        public void TheFirstGridExportWritesTheCSVIntoTheDefaultFolderAndOpensIt()
         {
             BrowseChannelDataForm form = BrowseStoredRows("TempOut");
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
-            Ui.Answering(DialogResult.OK, () => Ui.Click(form, "ExcelBtn_Click"), dialog =>
+            Ui.RemoveSetting("BrowserExcelExportDir");
+            string name = Guid.NewGuid().ToString("N");
+            string folder = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "ExcelExport");
+            string opened = Ui.Opened(() => Ui.Answering(DialogResult.OK, () => Ui.Click(form, "ExcelBtn_Click"), dialog =>
             {
                 if (!(dialog is BrowseChannelDataForm))
                 {
                     // Mono's save dialog: the file name box is its second plain combo box.
-                    dialog.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = file;
+                    dialog.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = name;
                     dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
                 }
-            });
-            string[] lines = File.ReadAllLines(file);
+            }));
+            Assert.Equal(Path.Combine(folder, name + ".csv"), opened);
+            string[] lines = File.ReadAllLines(opened);
             string separator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
             Assert.Equal(3, lines.Length);
             Assert.StartsWith("Day of the Week " + separator + "Date Time " + separator + "Temp", lines[0]);
             Assert.EndsWith(separator + "72.5" + separator + "70.0", lines[1]);
-            Assert.Equal(Path.GetDirectoryName(file), new AppConfig().GetAppSetting("BrowserExcelExportDir"));
+            Assert.Equal(folder, new AppConfig().GetAppSetting("BrowserExcelExportDir"));
         }
 
         [Fact]
@@ -152,7 +172,7 @@ namespace TormeLio.Tests
         public void AutomaticDownloadSettingsStartTheTimer()
         {
             Db.Fresh();
-            BrowseChannelDataForm form = OpenBrowser();
+            BrowseChannelDataForm form = Ui.OpenBrowser();
             Ui.Answering(DialogResult.OK, () => Ui.Click(form, "SetAutoDownloadToolStripMenuItem_Click"), dialog =>
             {
                 Ui.Get<CheckBox>(dialog, "AutoDownloadCheckBox").Checked = true;
@@ -168,15 +188,46 @@ namespace TormeLio.Tests
         }
 
         [Fact]
+        public void AboutShowsTheProgramsVersionAndTheReceiversFirmware()
+        {
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            string version = null, firmware = null;
+            Ui.Menu(main, "aboutToolStripMenuItem_Click", dialog =>
+            {
+                version = Ui.Get<Label>(dialog, "VersionLabel").Text;
+                firmware = Ui.Get<Label>(dialog, "FirmwareLabel").Text;
+                dialog.Close();
+            });
+            Assert.Equal("Version " + typeof(BrowseChannelDataForm).Assembly.GetName().Version, version);
+            string stationFirmware;
+            using (System.IO.Ports.SerialPort port = Station.Open())
+                stationFirmware = new StationComms(port).GetVersionNumberStr();
+            Assert.Equal("Receiver firmware version: " + stationFirmware, firmware);
+        }
+
+        [Fact]
+        public void ExitClosesTheMainWindowAndSavesTheBrowserSettings()
+        {
+            BrowseChannelDataForm main = BrowseStoredRows("TempOut");
+            main.Show();
+            Ui.Get<CheckBox>(main, "IncludeAllChannels").Checked = true;
+            new AppConfig().UpdateAppSetting("IncludeAllTX", "0");
+            Ui.Menu(main, "exitToolStripMenuItem_Click");
+            Assert.True(main.IsDisposed);
+            Assert.Equal("1", new AppConfig().GetAppSetting("IncludeAllTX"));
+            Assert.Equal("0,1,2,3", new AppConfig().GetAppSetting("BrowserChannelIndex"));
+        }
+
+        [Fact]
         public void OpenEventLogOpensTheLogOrSaysThereIsNone()
         {
             Db.Fresh();
-            BrowseChannelDataForm form = OpenBrowser();
+            BrowseChannelDataForm form = Ui.OpenBrowser();
             string log = Path.GetDirectoryName(Application.ExecutablePath) + "/EventLog.txt";
             File.Delete(log);
             Assert.Equal(new[] { "Event Log doesn't exist." }, Ui.Answering(DialogResult.OK, () => Ui.Click(form, "openEventLogToolStripMenuItem_Click")));
             new EventLogger().LogEvent("test entry");
-            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "openEventLogToolStripMenuItem_Click")));
+            Assert.Equal(log, Ui.Opened(() => Assert.Empty(Ui.Menu(form, "openEventLogToolStripMenuItem_Click"))));
         }
     }
 }

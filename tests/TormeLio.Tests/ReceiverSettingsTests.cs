@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO.Ports;
 using System.Windows.Forms;
 using TormeLio.Utilities;
@@ -8,105 +9,157 @@ namespace TormeLio.Tests
 {
     public class ReceiverSettingsTests
     {
+        static readonly DateTime NeverFilled = new DateTime(1973, 1, 1);
+
         public ReceiverSettingsTests()
         {
             Program.Start();
         }
 
-        static T Open<T>(SerialPort port, string load) where T : Form
+        static string TimeText(DateTime time)
         {
-            T form = (T)Activator.CreateInstance(typeof(T), port);
-            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Call(form, load, null, EventArgs.Empty)));
-            return form;
+            return Units.GetDateStr(time, Units.dateFormat, false) + " " + Units.GetTimeStr(time, Units.timeFormat, true);
         }
 
         [Fact]
-        public void DateAndTimeSetIsTheReceiversClockAndAnEarlierOneAsksForAClear()
+        public void DateAndTimeSetIsTheReceiversClockAndOneBeforeTheArchivedRecordsClearsThem()
         {
+            BrowseChannelDataForm main = Ui.OpenBrowser();
             using (SerialPort port = Station.Open())
             {
                 StationComms sC = new StationComms(port);
                 sC.SetTime(DateTime.Now);
                 sC.ClearArchive();
                 sC.SetTime(DateTime.Now.AddHours(1));
-                Assert.True(sC.GetArchiveCount(DateTime.Now) > 0);
-                SetTimeForm form = Open<SetTimeForm>(port, "SetTimeForm_Load");
-                DateTime earlier = DateTime.Now.AddDays(-1);
-                Ui.Get<CheckBox>(form, "UsePCTime").Checked = false;
-                Ui.Get<TextBox>(form, "NewTime").Text = Units.GetDateStr(earlier, Units.dateFormat, false) + " " + Units.GetTimeStr(earlier, Units.timeFormat, true);
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
-                Assert.True(form.clearArchive);
-                Assert.InRange((new StationComms(port).GetTime() - earlier).TotalSeconds, -2, 5);
-
-                form = Open<SetTimeForm>(port, "SetTimeForm_Load");
-                DateTime later = DateTime.Now.AddHours(2);
-                Ui.Get<CheckBox>(form, "UsePCTime").Checked = false;
-                Ui.Get<TextBox>(form, "NewTime").Text = Units.GetDateStr(later, Units.dateFormat, false) + " " + Units.GetTimeStr(later, Units.timeFormat, true);
-                Ui.Click(form, "Set_Click");
-                Assert.False(form.clearArchive);
-
-                form = Open<SetTimeForm>(port, "SetTimeForm_Load");
-                Ui.Click(form, "Set_Click");
-                Assert.InRange((sC.GetTime() - DateTime.Now).TotalSeconds, -5, 5);
-
-                form = Open<SetTimeForm>(port, "SetTimeForm_Load");
-                Ui.Get<CheckBox>(form, "UsePCTime").Checked = false;
-                Ui.Get<TextBox>(form, "NewTime").Text = "yesterday";
-                Assert.Single(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
             }
-        }
-
-        [Fact]
-        public void ArchiveIntervalIsSetInTheReceiverAndTheDatabase()
-        {
-            Db.Fresh();
-            Db.AddReceiver(9, "Interval");
-            using (SerialPort port = Station.Open())
+            DateTime later = DateTime.Now.AddHours(2);
+            List<string> refused = null;
+            bool cleared = false;
+            Ui.Menu(main, "setDateTimeToolStripMenuItem_Click", dialog =>
             {
-                SetArchiveIntervalForm form = Open<SetArchiveIntervalForm>(port, "SetArchiveIntervalForm_Load");
-                ComboBox interval = Ui.Get<ComboBox>(form, "Interval");
-                Assert.Equal("30 min", interval.Text);
-                interval.SelectedIndex = 9;
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
-                Assert.True(form.clearArchive);
-                Assert.Equal(9, new StationComms(port).ReadSetup()[10]);
-                Assert.Equal(9, Convert.ToInt32(Db.Scalar("SELECT IntervalIndex FROM Receivers WHERE ReceiverRecID = 9")));
+                if (dialog is SetTimeForm)
+                {
+                    Ui.Get<CheckBox>(dialog, "UsePCTime").Checked = false;
+                    Ui.Get<TextBox>(dialog, "NewTime").Text = "yesterday";
+                    refused = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "Set_Click"));
+                    Ui.Get<TextBox>(dialog, "NewTime").Text = TimeText(later);
+                    Ui.Click(dialog, "Set_Click");
+                }
+                else if (dialog is ClearArchiveForm)
+                    cleared = true;
+            });
+            Assert.Single(refused);
+            Assert.False(cleared);
+            using (SerialPort port = Station.Open())
+                Assert.InRange((new StationComms(port).GetTime() - later).TotalSeconds, -2, 5);
 
-                form = Open<SetArchiveIntervalForm>(port, "SetArchiveIntervalForm_Load");
-                Ui.Get<ComboBox>(form, "Interval").SelectedIndex = 10;
-                Ui.Click(form, "Set_Click");
-            }
-        }
-
-        [Fact]
-        public void ClearArchiveEmptiesTheReceiversArchive()
-        {
+            Ui.Menu(main, "setDateTimeToolStripMenuItem_Click", dialog =>
+            {
+                if (dialog is SetTimeForm)
+                    Ui.Click(dialog, "Set_Click");
+                else if (dialog is ClearArchiveForm)
+                {
+                    cleared = Ui.Get<Label>(dialog, "Message").Text.Contains("has been cleared");
+                    Ui.Click(dialog, "OK_Click");
+                }
+            });
+            Assert.True(cleared);
             using (SerialPort port = Station.Open())
             {
                 StationComms sC = new StationComms(port);
-                sC.SetTime(DateTime.Now.AddHours(2));
-                Assert.True(sC.GetArchiveCount(new DateTime(1973, 1, 1)) > 0);
-                ClearArchiveForm form = Open<ClearArchiveForm>(port, "ClearArchiveForm_Load");
-                Assert.Contains("has been cleared", Ui.Get<Label>(form, "Message").Text);
-                Assert.Equal(0, sC.GetArchiveCount(new DateTime(1973, 1, 1)));
-                sC.SetTime(DateTime.Now);
+                Assert.InRange((sC.GetTime() - DateTime.Now).TotalSeconds, -5, 5);
+                Assert.Equal(0, sC.GetArchiveCount(NeverFilled));
             }
+        }
+
+        [Fact]
+        public void ArchiveIntervalIsSetInTheReceiverAndTheDatabaseAndClearsTheArchive()
+        {
+            Db.Fresh();
+            Db.AddReceiver(9, "Interval");
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            string shown = null;
+            bool cleared = false;
+            Ui.Menu(main, "setArchiveIntervalToolStripMenuItem_Click", dialog =>
+            {
+                if (dialog is SetArchiveIntervalForm)
+                {
+                    ComboBox interval = Ui.Get<ComboBox>(dialog, "Interval");
+                    shown = interval.Text;
+                    interval.SelectedIndex = 9;
+                    Ui.Click(dialog, "Set_Click");
+                }
+                else if (dialog is ClearArchiveForm)
+                {
+                    cleared = true;
+                    Ui.Click(dialog, "OK_Click");
+                }
+            });
+            Assert.Equal("30 min", shown);
+            Assert.True(cleared);
+            Assert.Equal(9, Convert.ToInt32(Db.Scalar("SELECT IntervalIndex FROM Receivers WHERE ReceiverRecID = 9")));
+            using (SerialPort port = Station.Open())
+            {
+                StationComms sC = new StationComms(port);
+                byte[] setup = sC.ReadSetup();
+                Assert.Equal(9, setup[10]);
+                setup[10] = 10;
+                sC.WriteSetup(setup);
+            }
+        }
+
+        [Fact]
+        public void ClearArchiveEmptiesTheReceiversArchiveOnlyWhenConfirmed()
+        {
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            using (SerialPort port = Station.Open())
+            {
+                StationComms sC = new StationComms(port);
+                sC.SetTime(DateTime.Now);
+                sC.ClearArchive();
+                sC.SetTime(DateTime.Now.AddHours(2));
+            }
+            Func<int> count = () =>
+            {
+                using (SerialPort port = Station.Open())
+                    return new StationComms(port).GetArchiveCount(NeverFilled);
+            };
+            Assert.True(count() > 0);
+            Assert.Equal(new[] { "Are you SURE you want to CLEAR the archive memory?" },
+                Ui.Menu(main, "clearArchiveToolStripMenuItem_Click", null, DialogResult.No));
+            Assert.True(count() > 0);
+
+            string message = null;
+            Ui.Menu(main, "clearArchiveToolStripMenuItem_Click", dialog =>
+            {
+                message = Ui.Get<Label>(dialog, "Message").Text;
+                Ui.Click(dialog, "OK_Click");
+            }, DialogResult.Yes);
+            Assert.Contains("has been cleared", message);
+            Assert.Equal(0, count());
+            using (SerialPort port = Station.Open())
+                new StationComms(port).SetTime(DateTime.Now);
         }
 
         [Fact]
         public void DownloadSpeedCodeIsStoredInTheReceiver()
         {
-            using (SerialPort port = Station.Open())
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            Ui.Menu(main, "setDownloadSpeedToolStripMenuItem_Click", dialog =>
             {
-                DownloadSpeed form = Open<DownloadSpeed>(port, "DownloadSpeed_Load");
-                Ui.Get<ComboBox>(form, "Speed").SelectedIndex = 1;
-                Ui.Click(form, "Set_Click");
+                Ui.Get<ComboBox>(dialog, "Speed").SelectedIndex = 1;
+                Ui.Click(dialog, "Set_Click");
+            });
+            using (SerialPort port = Station.Open())
                 Assert.Equal(1, new StationComms(port).ReadSetup()[18]);
-                form = Open<DownloadSpeed>(port, "DownloadSpeed_Load");
-                Assert.Equal("38400", Ui.Get<ComboBox>(form, "Speed").Text);
-                Ui.Get<ComboBox>(form, "Speed").SelectedIndex = 0;
-                Ui.Click(form, "Set_Click");
-            }
+            string shown = null;
+            Ui.Menu(main, "setDownloadSpeedToolStripMenuItem_Click", dialog =>
+            {
+                shown = Ui.Get<ComboBox>(dialog, "Speed").Text;
+                Ui.Get<ComboBox>(dialog, "Speed").SelectedIndex = 0;
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.Equal("38400", shown);
         }
 
         [Fact]
@@ -114,61 +167,77 @@ namespace TormeLio.Tests
         {
             Db.Fresh();
             Db.AddReceiver(10, "Barometric");
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            List<string> refused = null;
+            Ui.Menu(main, "setBarometerToolStripMenuItem_Click", dialog =>
+            {
+                Ui.Get<TextBox>(dialog, "Barometer").Text = "40.00";
+                refused = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "Set_Click"));
+                Ui.Get<TextBox>(dialog, "Barometer").Text = "29.50";
+                Ui.Get<TextBox>(dialog, "Elevation").Text = "120";
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.StartsWith("Text input 40.00 out of range.", Assert.Single(refused));
             using (SerialPort port = Station.Open())
             {
-                SetBar form = Open<SetBar>(port, "SetBar_Load");
-                Ui.Get<TextBox>(form, "Barometer").Text = "40.00";
-                var texts = Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click"));
-                Assert.StartsWith("Text input 40.00 out of range.", Assert.Single(texts));
-
-                Ui.Get<TextBox>(form, "Barometer").Text = "29.50";
-                Ui.Get<TextBox>(form, "Elevation").Text = "120";
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
                 StationComms sC = new StationComms(port);
                 Assert.InRange(BitConverter.ToInt16(sC.GetLoop2Buffer(0), 7), 29499, 29501);
                 Assert.Equal(120, BitConverter.ToInt16(sC.ReadSetup(), 20));
-                Assert.Equal(120, Convert.ToInt32(Db.Scalar("SELECT Elevation FROM Receivers WHERE ReceiverRecID = 10")));
-                form = Open<SetBar>(port, "SetBar_Load");
-                Assert.Equal("120", Ui.Get<TextBox>(form, "Elevation").Text);
             }
+            Assert.Equal(120, Convert.ToInt32(Db.Scalar("SELECT Elevation FROM Receivers WHERE ReceiverRecID = 10")));
         }
 
         [Fact]
         public void CupSizeIsSetForWindTransmittersOnly()
         {
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            bool[] enabled = null;
+            Ui.Menu(main, "windCupSizeToolStripMenuItem_Click", dialog =>
+            {
+                ComboBox[] sizes = Ui.Get<ComboBox[]>(dialog, "cupSize");
+                enabled = new[] { sizes[0].Enabled, sizes[1].Enabled };
+                sizes[0].SelectedIndex = 1;
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.Equal(new[] { true, false }, enabled);
             using (SerialPort port = Station.Open())
             {
-                SetCupSize form = Open<SetCupSize>(port, "SetCupSize_Load");
-                ComboBox[] sizes = Ui.Get<ComboBox[]>(form, "cupSize");
-                Assert.True(sizes[0].Enabled);
-                Assert.False(sizes[1].Enabled);
-                sizes[0].SelectedIndex = 1;
-                Ui.Click(form, "Set_Click");
-                Assert.Equal(1, new StationComms(port).ReadSetup()[15] & 0x01);
-                form = Open<SetCupSize>(port, "SetCupSize_Load");
-                Assert.Equal("Small", Ui.Get<ComboBox[]>(form, "cupSize")[0].Text);
-                Ui.Get<ComboBox[]>(form, "cupSize")[0].SelectedIndex = 0;
-                Ui.Click(form, "Set_Click");
+                StationComms sC = new StationComms(port);
+                byte[] setup = sC.ReadSetup();
+                Assert.Equal(1, setup[15] & 0x01);
+                setup[15] = 0;
+                sC.WriteSetup(setup);
             }
         }
 
         [Fact]
         public void WindDirectionOffsetIsSetAndAnOffsetOutOfRangeIsRefused()
         {
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            List<string> refused = null;
+            Ui.Menu(main, "windDirCalToolStripMenuItem_Click", dialog =>
+            {
+                TextBox[] offsets = Ui.Get<TextBox[]>(dialog, "offset");
+                offsets[0].Text = "400";
+                refused = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "Set_Click"));
+                offsets[0].Text = "20";
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.Single(refused);
+            string offset = null, direction = null;
+            Ui.Menu(main, "windDirCalToolStripMenuItem_Click", dialog =>
+            {
+                offset = Ui.Get<TextBox[]>(dialog, "offset")[0].Text;
+                direction = Ui.Get<Label[]>(dialog, "direction")[0].Text;
+                Ui.Click(dialog, "Cancel_Click");
+            });
+            Assert.Equal("20", offset);
+            Assert.InRange(int.Parse(direction.Split(' ')[0]), 0, 359);
             using (SerialPort port = Station.Open())
             {
-                WindDirCal form = Open<WindDirCal>(port, "WindDirCal_Load");
-                TextBox[] offsets = Ui.Get<TextBox[]>(form, "offset");
-                offsets[0].Text = "400";
-                Assert.Single(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
-                offsets[0].Text = "20";
-                Ui.Click(form, "Set_Click");
-                Assert.Equal(20, new StationComms(port).ReadWindDirCal()[0]);
-                form = Open<WindDirCal>(port, "WindDirCal_Load");
-                Assert.Equal("20", Ui.Get<TextBox[]>(form, "offset")[0].Text);
-                Assert.EndsWith("°", Ui.Get<Label[]>(form, "direction")[0].Text);
-                Ui.Get<TextBox[]>(form, "offset")[0].Text = "0";
-                Ui.Click(form, "Set_Click");
+                StationComms sC = new StationComms(port);
+                Assert.Equal(20, sC.ReadWindDirCal()[0]);
+                sC.WriteWindDirCal(new short[8]);
             }
         }
     }

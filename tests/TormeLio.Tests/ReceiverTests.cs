@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,16 +20,21 @@ namespace TormeLio.Tests
         }
 
         [Fact]
-        public void ThePortDialogsTestFindsTheReceiver()
+        public void ThePortChosenAndTestedInThePortDialogIsSavedAndNamedInTheTitle()
         {
-            ComPortSetupForm form = new ComPortSetupForm();
-            form.comPort = Station.Open();
-            Ui.Call(form, "ComPort_Load", null, EventArgs.Empty);
-            var texts = Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Test_Click"));
-            form.comPort.Close();
+            BrowseChannelDataForm main = Ui.OpenBrowser(null);
+            Assert.EndsWith("/COM?", main.Text);
+            List<string> texts = null;
+            Ui.Menu(main, "setupCommunicationPortToolStripMenuItem_Click", dialog =>
+            {
+                ComboBox ports = Ui.Get<ComboBox>(dialog, "ChoosePort");
+                ports.SelectedIndex = ports.Items.IndexOf(Station.PortName);
+                texts = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "Test_Click"));
+                Ui.Click(dialog, "Ok_Click");
+            });
             Assert.Equal(new[] { "Receiver device detected on /dev/ttyUSB9." }, texts);
-            Assert.True(form.testWorked);
-            Assert.Equal("/dev/ttyUSB9", new AppConfig().GetAppSetting("ComPortSelected"));
+            Assert.Equal(Station.PortName, new AppConfig().GetAppSetting("ComPortSelected"));
+            Assert.EndsWith(" //dev/ttyUSB9", main.Text);
         }
 
         [Fact]
@@ -35,16 +42,16 @@ namespace TormeLio.Tests
         {
             Db.Fresh();
             Db.AddReceiver(7, "Hilltop");
-            CurrentReadings form = new CurrentReadings(Station.Open());
-            var texts = Ui.Answering(DialogResult.OK, () =>
-            {
-                Ui.Call(form, "CurrentReadings_Load", null, EventArgs.Empty);
-                Ui.Call(form, "timer1_Tick", null, EventArgs.Empty);
-                Ui.Call(form, "timer1_Tick", null, EventArgs.Empty);
-            });
-            Assert.Empty(texts);
-            string text = Ui.Get<RichTextBox>(form, "textBox1").Text;
-            form.Dispose();
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            Assert.Empty(Ui.Menu(main, "currentReadingsToolStripMenuItem_Click"));
+            CurrentReadings form = Application.OpenForms.OfType<CurrentReadings>().Last();
+            RichTextBox box = Ui.Get<RichTextBox>(form, "textBox1");
+            box.AppendText("stale");
+            box.Select(box.TextLength / 2, 100);
+            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Call(form, "timer1_Tick", null, EventArgs.Empty)));
+            string text = box.Text;
+            form.Close();
+            Assert.DoesNotContain("stale", text);
             Assert.Contains("Current Conditions for Hilltop", text);
             Assert.Contains("TX 1: Backyard ISS", text);
             Assert.Contains("TX 2: Greenhouse", text);
@@ -62,45 +69,53 @@ namespace TormeLio.Tests
         {
             Db.Fresh();
             Db.AddReceiver(8, "Rainy");
-            SetRainCal form;
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            bool[] enabled = null;
+            Ui.Menu(main, "rainCalibrationToolStripMenuItem_Click", dialog =>
+            {
+                ComboBox[] combos = Ui.Get<ComboBox[]>(dialog, "rainCalComboBox");
+                enabled = new[] { combos[0].Enabled, combos[1].Enabled };
+                combos[0].SelectedIndex = 1;
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.Equal(new[] { true, false }, enabled);
             using (SerialPort port = Station.Open())
             {
-                form = new SetRainCal(port);
-                Ui.Answering(DialogResult.OK, () => Ui.Call(form, "SetRainCal_Load", null, EventArgs.Empty));
-                ComboBox[] combos = Ui.Get<ComboBox[]>(form, "rainCalComboBox");
-                Assert.True(combos[0].Enabled);
-                Assert.False(combos[1].Enabled);
-                combos[0].SelectedIndex = 1;
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
-                combos[0].SelectedIndex = 0;
                 StationComms sC = new StationComms(port);
                 Assert.Equal(1, sC.RainCollectorSize(0, sC.ReadSetup()));
             }
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT RainCollectorType FROM Channels WHERE ReceiverRecID = 8 AND ChannelIndex = 0")));
             Assert.Equal(0.2 / 25.4, Convert.ToDouble(Db.Scalar("SELECT RainCollectorInc FROM Channels WHERE ReceiverRecID = 8 AND ChannelIndex = 0")), 4);
-            using (SerialPort port = Station.Open())
+            int shown = -1;
+            Ui.Menu(main, "rainCalibrationToolStripMenuItem_Click", dialog =>
             {
-                form = new SetRainCal(port);
-                Ui.Call(form, "SetRainCal_Load", null, EventArgs.Empty);
-                Assert.Equal(1, Ui.Get<ComboBox[]>(form, "rainCalComboBox")[0].SelectedIndex);
-                Ui.Get<ComboBox[]>(form, "rainCalComboBox")[0].SelectedIndex = 0;
-                Ui.Click(form, "Set_Click");
-            }
+                ComboBox[] combos = Ui.Get<ComboBox[]>(dialog, "rainCalComboBox");
+                shown = combos[0].SelectedIndex;
+                combos[0].SelectedIndex = 0;
+                Ui.Click(dialog, "Set_Click");
+            });
+            Assert.Equal(1, shown);
         }
 
         [Fact]
         public void TemperatureOffsetsSetAreWhatTheReceiverReturns()
         {
-            using (SerialPort port = Station.Open())
+            BrowseChannelDataForm main = Ui.OpenBrowser();
+            bool noTemperature = false;
+            List<string> texts = null;
+            Ui.Menu(main, "temperatureCalToolStripMenuItem_Click", dialog =>
             {
-                SetTempCal form = new SetTempCal(port);
-                Ui.Call(form, "SetTempCal_Load", null, EventArgs.Empty);
-                TextBox[] adjusted = Ui.Get<TextBox[]>(form, "adjustedReading");
-                TextBox[] raw = Ui.Get<TextBox[]>(form, "rawReading");
-                Assert.False(adjusted[5].Enabled);
+                TextBox[] adjusted = Ui.Get<TextBox[]>(dialog, "adjustedReading");
+                TextBox[] raw = Ui.Get<TextBox[]>(dialog, "rawReading");
+                noTemperature = !adjusted[5].Enabled;
                 adjusted[2].Text = (double.Parse(raw[2].Text) - 1.5).ToString("F1");
                 adjusted[0].Text = raw[0].Text;
-                Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Click(form, "Set_Click")));
+                texts = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "Set_Click"));
+            });
+            Assert.True(noTemperature);
+            Assert.Empty(texts);
+            using (SerialPort port = Station.Open())
+            {
                 sbyte[] cal = new StationComms(port).ReadTempCal();
                 Assert.Equal(-15, cal[2]);
                 Assert.Equal(0, cal[0]);

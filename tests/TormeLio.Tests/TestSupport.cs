@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
@@ -69,6 +72,58 @@ namespace TormeLio.Tests
         public static void Click(object form, string handler)
         {
             Call(form, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The main window as the program opens it (its Load), on the saved port: the receiver
+        /// stand-in's, or with port null none saved.
+        /// </summary>
+        public static BrowseChannelDataForm OpenBrowser(string port = Station.PortName)
+        {
+            if (port == null)
+                RemoveSetting("ComPortSelected");
+            else
+                new AppConfig().UpdateAppSetting("ComPortSelected", port);
+            BrowseChannelDataForm form = new BrowseChannelDataForm();
+            Answering(DialogResult.OK, () => Call(form, "BrowseChannelDataForm_Load", null, EventArgs.Empty));
+            return form;
+        }
+
+        /// <summary>Removes a key from the program's settings, as on a computer where it was never saved.</summary>
+        public static void RemoveSetting(string key)
+        {
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings.Remove(key);
+            config.Save(ConfigurationSaveMode.Modified);
+        }
+
+        /// <summary>
+        /// Runs action with a recording xdg-open first on the PATH, and returns the path that the
+        /// program handed the desktop's opener ("" when none).
+        /// </summary>
+        public static string Opened(Action action)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string opener = Path.Combine(dir, "xdg-open"), record = Path.Combine(dir, "opened");
+            File.WriteAllText(opener, "#!/bin/sh\nprintf '%s' \"$1\" > " + record + ".tmp && mv " + record + ".tmp " + record + "\n");
+            Process.Start("chmod", "+x " + opener).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try
+            {
+                action();
+                for (int i = 0; i < 50 && !File.Exists(record); i++)
+                    System.Threading.Thread.Sleep(100);
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+            return File.Exists(record) ? File.ReadAllText(record) : "";
+        }
+
+        /// <summary>Runs a handler of the main window as its menu item or button does (see Answering).</summary>
+        public static List<string> Menu(BrowseChannelDataForm main, string handler, Action<Form> onDialog = null, DialogResult answer = DialogResult.OK)
+        {
+            return Answering(answer, () => Click(main, handler), onDialog);
         }
 
         public static T Get<T>(object target, string field)
