@@ -101,15 +101,7 @@ namespace TormeLio.Tests
             Db.Fresh();
             Db.AddReceiver(11, "Status");
             BrowseChannelDataForm main = Ui.OpenBrowser();
-            Assert.Empty(Ui.Menu(main, "channelStatusToolStripMenuItem_Click"));
-            CHStatus form = Application.OpenForms.OfType<CHStatus>().Last();
-            RichTextBox box = Ui.Get<RichTextBox>(form, "textBox1");
-            box.AppendText("stale");
-            box.Select(box.TextLength / 2, 100);
-            Assert.Empty(Ui.Answering(DialogResult.OK, () => Ui.Call(form, "timer1_Tick", null, EventArgs.Empty)));
-            string text = box.Text;
-            form.Close();
-            Assert.DoesNotContain("stale", text);
+            string text = Ui.LiveText<CHStatus>(main, "channelStatusToolStripMenuItem_Click");
             Assert.Contains("TX 1: Backyard ISS", text);
             Assert.Contains("Battery: " + Units.GetVoltageStr(3800) + " V", text);
             Assert.Contains("Status: L (0x02)", text);

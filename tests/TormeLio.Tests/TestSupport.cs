@@ -126,6 +126,25 @@ namespace TormeLio.Tests
             return Answering(answer, () => Click(main, handler), onDialog);
         }
 
+        /// <summary>
+        /// Opens a live window (Current Readings, Transmitter Status) from the main window's menu,
+        /// selects part of its text as a user copying a value does, and returns its text after one
+        /// refresh, which must show no message.
+        /// </summary>
+        public static string LiveText<T>(BrowseChannelDataForm main, string handler) where T : Form
+        {
+            Xunit.Assert.Empty(Menu(main, handler));
+            T form = Application.OpenForms.OfType<T>().Last();
+            RichTextBox box = Get<RichTextBox>(form, "textBox1");
+            box.AppendText("stale");
+            box.Select(box.TextLength / 2, 100);
+            Xunit.Assert.Empty(Answering(DialogResult.OK, () => Call(form, "timer1_Tick", null, EventArgs.Empty)));
+            string text = box.Text;
+            form.Close();
+            Xunit.Assert.DoesNotContain("stale", text);
+            return text;
+        }
+
         public static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
