@@ -15,23 +15,12 @@ namespace TormeLio.Tests
             Program.Start();
         }
 
-        static void UnassignReceiverID()
-        {
-            using (SerialPort port = Station.Open())
-            {
-                StationComms sC = new StationComms(port);
-                byte[] setup = sC.ReadSetup();
-                sC.WriteEnvoyID(setup, 0);
-                sC.WriteSetup(setup);
-            }
-        }
-
         [Fact]
         public void ConfiguringAReceiverStoresItsRowsAndTheReceiversIDAndTypesAndClearsTheArchive()
         {
             Db.Fresh();
             Db.Exec("INSERT INTO Receivers (ReceiverRecID, ReceiverName) VALUES (4, 'Other')");
-            UnassignReceiverID();
+            Station.SetReceiverID(0);
             BrowseChannelDataForm main = Ui.OpenBrowser();
             string shownID = null, shownType = null;
             List<string> refused = null;
@@ -117,7 +106,7 @@ namespace TormeLio.Tests
         public void AddNewReceiverWalksThroughThePortDialogAndTheConfigurationAndListsTheReceiver()
         {
             Db.Fresh();
-            UnassignReceiverID();
+            Station.SetReceiverID(0);
             BrowseChannelDataForm main = Ui.OpenBrowser(null);
             List<string> texts = new List<string>();
             bool cleared = false;

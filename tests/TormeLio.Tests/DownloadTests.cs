@@ -30,13 +30,7 @@ namespace TormeLio.Tests
         /// <summary>A fresh archive of 'records' half-hour records ending at the receiver's clock.</summary>
         static void FreshArchive(int records)
         {
-            using (SerialPort port = Station.Open())
-            {
-                StationComms sC = new StationComms(port);
-                sC.SetTime(DateTime.Now.AddDays(1));
-                sC.ClearArchive();
-                sC.SetTime(DateTime.Now.AddDays(1).AddMinutes(30 * records));
-            }
+            Station.FreshArchive(DateTime.Now.AddDays(1), DateTime.Now.AddDays(1).AddMinutes(30 * records));
         }
 
         [Fact]
@@ -121,13 +115,7 @@ namespace TormeLio.Tests
             string[] times = lines.Skip(1).Select(l => l.Substring(0, 16)).ToArray();
             Assert.Equal(times.OrderBy(t => t).Distinct(), times);
 
-            using (SerialPort port = Station.Open())
-            {
-                StationComms sC = new StationComms(port);
-                byte[] setup = sC.ReadSetup();
-                sC.WriteEnvoyID(setup, 99);
-                sC.WriteSetup(setup);
-            }
+            Station.SetReceiverID(99);
             Assert.Equal("This receiver is not in the database. Please add it first with Setup > Add New Receiver.",
                 Last(Ui.Menu(main, "downloadToolStripMenuItem_Click")));
             Assert.Equal(5, Count("ISSData", 13));

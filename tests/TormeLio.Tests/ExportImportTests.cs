@@ -45,9 +45,7 @@ namespace TormeLio.Tests
             {
                 if (dialog is ImportForm)
                     return;
-                // Mono's open dialog: the file name box is its second plain combo box.
-                dialog.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = file;
-                dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                Ui.ChooseFile(dialog, file, "Open");
             });
             Assert.False(AppGlobals.DBImportInProgress);
             return Assert.Single(texts);

@@ -132,11 +132,7 @@ namespace TormeLio.Tests
             string opened = Ui.Opened(() => Ui.Answering(DialogResult.OK, () => Ui.Click(form, "ExcelBtn_Click"), dialog =>
             {
                 if (!(dialog is BrowseChannelDataForm))
-                {
-                    // Mono's save dialog: the file name box is its second plain combo box.
-                    dialog.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = name;
-                    dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                }
+                    Ui.ChooseFile(dialog, name, "Save");
             }));
             Assert.Equal(Path.Combine(folder, name + ".csv"), opened);
             string[] lines = File.ReadAllLines(opened);

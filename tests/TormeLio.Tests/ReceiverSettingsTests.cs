@@ -25,13 +25,7 @@ namespace TormeLio.Tests
         public void DateAndTimeSetIsTheReceiversClockAndOneBeforeTheArchivedRecordsClearsThem()
         {
             BrowseChannelDataForm main = Ui.OpenBrowser();
-            using (SerialPort port = Station.Open())
-            {
-                StationComms sC = new StationComms(port);
-                sC.SetTime(DateTime.Now);
-                sC.ClearArchive();
-                sC.SetTime(DateTime.Now.AddHours(1));
-            }
+            Station.FreshArchive(DateTime.Now, DateTime.Now.AddHours(1));
             DateTime later = DateTime.Now.AddHours(2);
             List<string> refused = null;
             bool cleared = false;
@@ -112,13 +106,7 @@ namespace TormeLio.Tests
         public void ClearArchiveEmptiesTheReceiversArchiveOnlyWhenConfirmed()
         {
             BrowseChannelDataForm main = Ui.OpenBrowser();
-            using (SerialPort port = Station.Open())
-            {
-                StationComms sC = new StationComms(port);
-                sC.SetTime(DateTime.Now);
-                sC.ClearArchive();
-                sC.SetTime(DateTime.Now.AddHours(2));
-            }
+            Station.FreshArchive(DateTime.Now, DateTime.Now.AddHours(2));
             Func<int> count = () =>
             {
                 using (SerialPort port = Station.Open())

@@ -120,6 +120,14 @@ namespace TormeLio.Tests
             return File.Exists(record) ? File.ReadAllText(record) : "";
         }
 
+        /// <summary>Chooses file in Mono's file dialog (its file name box is the second plain combo
+        /// box) and presses button.</summary>
+        public static void ChooseFile(Form dialog, string file, string button)
+        {
+            dialog.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = file;
+            dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+        }
+
         /// <summary>Runs a handler of the main window as its menu item or button does (see Answering).</summary>
         public static List<string> Menu(BrowseChannelDataForm main, string handler, Action<Form> onDialog = null, DialogResult answer = DialogResult.OK)
         {
@@ -226,6 +234,31 @@ namespace TormeLio.Tests
             port.Open();
             return port;
         }
+
+        /// <summary>Writes the receiver's ID into the stand-in's setup block (0: unassigned).</summary>
+        public static void SetReceiverID(int id)
+        {
+            using (SerialPort port = Open())
+            {
+                StationComms sC = new StationComms(port);
+                byte[] setup = sC.ReadSetup();
+                sC.WriteEnvoyID(setup, id);
+                sC.WriteSetup(setup);
+            }
+        }
+
+        /// <summary>Clears the archive with the clock at clearedAt, then sets the clock: the
+        /// archive then holds one record per interval between the two.</summary>
+        public static void FreshArchive(DateTime clearedAt, DateTime clock)
+        {
+            using (SerialPort port = Open())
+            {
+                StationComms sC = new StationComms(port);
+                sC.SetTime(clearedAt);
+                sC.ClearArchive();
+                sC.SetTime(clock);
+            }
+        }
     }
 
     /// <summary>
@@ -288,13 +321,7 @@ namespace TormeLio.Tests
             for (int i = 0; i < 4; i++)
                 Exec(string.Format("INSERT INTO Channels (ReceiverRecID, ChannelIndex, ChannelName, ChannelType) VALUES ({0}, {1}, '{2}', {3})", id, i, names[i], types[i]));
             Exec(string.Format("INSERT INTO Channels (ReceiverRecID, ChannelIndex, ChannelName, ChannelType) VALUES ({0}, 8, 'Inside', 16)", id));
-            using (SerialPort port = Station.Open())
-            {
-                StationComms sC = new StationComms(port);
-                byte[] setup = sC.ReadSetup();
-                sC.WriteEnvoyID(setup, id);
-                sC.WriteSetup(setup);
-            }
+            Station.SetReceiverID(id);
         }
 
         public static void Exec(string sql)
