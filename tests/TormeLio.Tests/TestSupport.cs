@@ -93,6 +93,9 @@ namespace TormeLio.Tests
         public static void RemoveSetting(string key)
         {
             Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            // Mono saves no appSettings at all after removing a key that is not there.
+            if (config.AppSettings.Settings[key] == null)
+                return;
             config.AppSettings.Settings.Remove(key);
             config.Save(ConfigurationSaveMode.Modified);
         }
