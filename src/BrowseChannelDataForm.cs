@@ -2124,6 +2124,7 @@ namespace TormeLio {
                     if (result == DialogResult.Cancel) {
                         DialogResult diaRet = QuitWalkthroughQuestion();
                         if (diaRet == DialogResult.Yes) {
+                            this.ForceClear(archiveCleared);
                             if (needReload) {
                                 RefreshButton_Click(sender, e);
                             }
@@ -2548,7 +2549,9 @@ namespace TormeLio {
                 for (int j = 0; j < ChannelListBox.Items.Count; j++) {
                     ChannelListBox.SetSelected(j, true);
                 }
-            } else {
+            } else if (ChannelListBox.SelectedItems.Count == ChannelListBox.Items.Count) {
+                // Unticked by the user: a click that deselects one channel unticks it too and
+                // keeps the rest.
                 ChannelListBox.SelectedItems.Clear();
             }
             

@@ -408,15 +408,16 @@ namespace TormeLio
         /// </summary>
         public DBResult ConfigureDB()
         {
-            // Stays DB_NULL when no creation is needed or when dbType matches none of the three
-            // types.
+            // Stays DB_NULL when no creation is needed.
             DBResult result = DBResult.DB_NULL;
             bool needCreate = false;
             bool needUpgrade = false;
 
-            // The DBResult returned here is not used. If the connection fails to open, both flags
-            // stay false, nothing is created, and DB_NULL comes back.
-            GetDBConfiguration(ref needCreate, ref needUpgrade);
+            // If the connection fails to open or the version cannot be read, that result comes
+            // back and nothing is created.
+            DBResult configResult = GetDBConfiguration(ref needCreate, ref needUpgrade);
+            if (configResult != DBResult.DB_SUCCESS)
+                return configResult;
 
             if (needCreate == true)
             {

@@ -99,7 +99,8 @@ namespace TormeLio
         public DBComms()
         {
             AppConfig config = new AppConfig();
-            dbType = (DBTypes)Convert.ToInt16(config.GetAppSetting("DatabaseType"));
+            string savedType = config.GetAppSetting("DatabaseType");
+            dbType = (DBTypes)Convert.ToInt16(String.IsNullOrEmpty(savedType) ? "0" : savedType);
             connStr = config.GetUserConnStr((int)dbType);
         }
 

@@ -152,11 +152,14 @@ namespace TormeLio
             string retVal = query;
 
             // For SQL Server, all stored procedures are prepended via EXEC
-            retVal = retVal.Replace("CALL", "EXEC");
+            if (retVal.StartsWith("CALL"))
+                retVal = "EXEC" + retVal.Substring(4);
 
-            // Go from MySQL style: spXXX('val1', 'val2') to MS style: spXXX 'val1', 'val2'
-            retVal = retVal.Replace('(', ' ');
-            retVal = retVal.Replace(')', ' ');
+            // Go from MySQL style: spXXX('val1', 'val2') to MS style: spXXX 'val1', 'val2'. Only
+            // the parentheses around the arguments go, so quoted values keep theirs.
+            int open = retVal.IndexOf('('), close = retVal.LastIndexOf(')');
+            if (open >= 0 && close > open)
+                retVal = retVal.Substring(0, open) + " " + retVal.Substring(open + 1, close - open - 1) + " " + retVal.Substring(close + 1);
 
             return retVal;
         }

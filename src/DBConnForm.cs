@@ -113,7 +113,11 @@ namespace TormeLio
                           if (result == DialogResult.Yes)                                 
                               CreateAccessDB(builder.ConnectionString);                                                  
                           else                          
+                          {
+                              // Not set up: the form stays open for another try.
+                              AppGlobals.DBSetupOK = false;
                               return;                          
+                          }
                         }
                       else
                       {
@@ -308,9 +312,10 @@ namespace TormeLio
         {
             AppConfig appConfig = new AppConfig();
 
-            // A stored value of 0 falls back to MS Access. Any other value outside 1..3 would make
-            // the Items index below go out of range.
-            dbType = (DBTypes)Convert.ToInt16(appConfig.GetAppSetting("DatabaseType"));
+            // A stored value of 0, or none, falls back to MS Access. Any other value outside 1..3
+            // would make the Items index below go out of range.
+            string savedType = appConfig.GetAppSetting("DatabaseType");
+            dbType = (DBTypes)Convert.ToInt16(String.IsNullOrEmpty(savedType) ? "0" : savedType);
             if ((int)dbType == 0) dbType = DBTypes.MSAccess;
 
             // Items are zero-based while DBTypes starts at 1, so one is subtracted.

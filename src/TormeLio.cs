@@ -59,9 +59,10 @@ namespace TormeLio
             appConfig.ToggleConnStrProtection(true);
 
             DbConnectionStringBuilder connStrBuilder = new DbConnectionStringBuilder();
-            // A missing or empty setting converts to 0, which is taken to mean DBTypes.NotSet and
-            // starts first-time setup.
-            DBTypes dbType = (DBTypes)Convert.ToInt16(appConfig.GetAppSetting("DatabaseType"));
+            // A missing or empty setting is taken as 0, which means DBTypes.NotSet and starts
+            // first-time setup.
+            string savedType = appConfig.GetAppSetting("DatabaseType");
+            DBTypes dbType = (DBTypes)Convert.ToInt16(String.IsNullOrEmpty(savedType) ? "0" : savedType);
 
             // Set up database
             DBConnForm dbConnForm = new DBConnForm();

@@ -62,9 +62,9 @@ namespace TormeLio.Utilities
                         Directory.CreateDirectory(archivePath);
                     }
                     string dateStr = Units.GetDateStr(DateTime.Now, Units.dateFormat, false);
-                    // The archive name holds only a date string, so a second archive on the same
-                    // date makes File.Move throw because the target already exists.
-                    string archiveFileName = archivePath + "\\EventLog_" + dateStr + ".txt";
+                    // The archive name holds the date and the time, so a second archive on the
+                    // same date gets a name of its own.
+                    string archiveFileName = archivePath + "\\EventLog_" + dateStr + string.Format("_{0:HHmmss}", DateTime.Now) + ".txt";
                     try
                     {
                         File.Move(logPathName, archiveFileName);

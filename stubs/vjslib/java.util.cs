@@ -95,6 +95,11 @@ namespace java.util.zip
             return new EntryInputStream(archive.GetEntry(entry.getName()).Open());
         }
 
+        public void close()
+        {
+            archive.Dispose();
+        }
+
         private class EntryInputStream : InputStream
         {
             public EntryInputStream(Stream stream) : base(stream) { }

@@ -102,8 +102,14 @@ namespace TormeLio.Tests
                 Assert.Equal(8, new StationComms(port).ReadSetup()[3] & 0x0F);
         }
 
-        [Fact]
-        public void AddNewReceiverWalksThroughThePortDialogAndTheConfigurationAndListsTheReceiver()
+        /// <summary>
+        /// quit: a transmitter is turned off, so the archive must be cleared, and the walkthrough
+        /// is quit at its WeatherLink step.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AddNewReceiverWalksThroughThePortDialogAndTheConfigurationAndListsTheReceiver(bool quit)
         {
             Db.Fresh();
             Station.SetReceiverID(0);
@@ -113,6 +119,10 @@ namespace TormeLio.Tests
             Func<string, DialogResult> answer = text =>
             {
                 texts.Add(text);
+                if (quit && text.StartsWith("Do you want to set up the WeatherLink"))
+                    return DialogResult.Cancel;
+                if (text.StartsWith("Are you SURE"))
+                    return DialogResult.Yes;
                 return text.StartsWith("Do you want") ? DialogResult.No : DialogResult.OK;
             };
             Ui.Answering(answer, () => Ui.Click(main, "addNewEnvoyToolStripMenuItem_Click"), dialog =>
@@ -126,6 +136,8 @@ namespace TormeLio.Tests
                 }
                 else if (dialog is IESetupForm)
                 {
+                    if (quit)
+                        Ui.Get<ComboBox[]>(dialog, "channelType")[3].Text = "Off";
                     Ui.Get<TextBox>(dialog, "ReceiverName").Text = "Meadow";
                     Ui.Click(dialog, "OKBtn_Click");
                 }
@@ -135,20 +147,25 @@ namespace TormeLio.Tests
                     Ui.Click(dialog, "OK_Click");
                 }
             });
-            Assert.Equal("Receiver's communication port has not been set up. Please choose the COM port it's connected to.", texts[0]);
-            Assert.Equal("Receiver device detected on /dev/ttyUSB9.", texts[1]);
-            Assert.Equal("Please specify all the transmitters you want this receiver to listen to.", texts[2]);
-            Assert.StartsWith("The new receiver has been set up.", texts.Last());
-            Assert.True(cleared);
-            Assert.Equal(Station.PortName, new AppConfig().GetAppSetting("ComPortSelected"));
-            Assert.Equal("Meadow", Db.Scalar("SELECT ReceiverName FROM Receivers WHERE ReceiverRecID = 1"));
-            Assert.Equal(5L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM Channels WHERE ReceiverRecID = 1")));
-            Assert.Equal(new[] { "Meadow" }, Ui.Get<ListBox>(main, "EnvoyListBox").Items.Cast<object>().Select(i => i.ToString()));
             using (SerialPort port = Station.Open())
             {
                 StationComms sC = new StationComms(port);
-                Assert.Equal(1, sC.ReadEnvoyID(sC.ReadSetup()));
+                byte[] setup = sC.ReadSetup();
+                Assert.Equal(1, sC.ReadEnvoyID(setup));
+                setup[3] = (byte)((setup[3] & 0xF0) | 8);
+                sC.WriteSetup(setup);
             }
+            Assert.Equal("Receiver's communication port has not been set up. Please choose the COM port it's connected to.", texts[0]);
+            Assert.Equal("Receiver device detected on /dev/ttyUSB9.", texts[1]);
+            Assert.Equal("Please specify all the transmitters you want this receiver to listen to.", texts[2]);
+            Assert.Equal(!quit, texts.Last().StartsWith("The new receiver has been set up."));
+            Assert.Equal(quit, texts.Any(t => t.StartsWith("Because important setup information has changed")));
+            Assert.True(cleared);
+            Assert.Equal(Station.PortName, new AppConfig().GetAppSetting("ComPortSelected"));
+            Assert.Equal("Meadow", Db.Scalar("SELECT ReceiverName FROM Receivers WHERE ReceiverRecID = 1"));
+            Assert.Equal(quit ? 4L : 5L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM Channels WHERE ReceiverRecID = 1")));
+            if (!quit)
+                Assert.Equal(new[] { "Meadow" }, Ui.Get<ListBox>(main, "EnvoyListBox").Items.Cast<object>().Select(i => i.ToString()));
         }
     }
 }

@@ -74,6 +74,9 @@ namespace TormeLio.Tests
             DataSet ds = new DataSet();
             Assert.Equal(DBResult.DB_SUCCESS, db.LoadTable(ds, "TempHumData", "SELECT * FROM TempHumData WHERE ReceiverRecID = 4"));
             Assert.Equal((short)701, ds.Tables["TempHumData"].Rows[0]["TempOut"]);
+
+            // A call converted for SQL Server keeps the parentheses and words of its quoted values.
+            Assert.Equal("EXEC UpdateReceiver 2, 'CALL box (north)' ", db.ConvertMySQLToMSStyle("CALL UpdateReceiver(2, 'CALL box (north)')"));
         }
 
         [Fact]

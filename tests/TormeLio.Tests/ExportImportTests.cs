@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -72,12 +73,17 @@ namespace TormeLio.Tests
             Assert.Equal(folder, new AppConfig().GetAppSetting("ExportDir"));
             Export(main, Path.Combine(folder, "range.zip"), new DateTime(2026, 1, 15), new DateTime(2026, 2, 15));
             ZipUtil.Extract(Path.Combine(folder, "range.zip"), Path.Combine(folder, "range"));
+            // The extracted file is closed again.
+            using (new FileStream(Path.Combine(folder, "range.zip"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
             string[] iss = File.ReadAllLines(Path.Combine(folder, "range", "ISSData.txt"));
             Assert.Equal(3, iss.Length);
             Assert.Contains(",2026-02-01 11:00:00,", iss[2]);
 
             Db.Fresh();
             Assert.StartsWith("Database Import finished successfully.", Import(main, Path.Combine(folder, "all.zip")));
+            // An archive zipped from no files is closed again too.
+            ZipUtil.Zip(Path.Combine(folder, "none.zip"), new ArrayList());
+            using (new FileStream(Path.Combine(folder, "none.zip"), FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
             Assert.Equal(before, Db.Scalar(Snapshot));
             Assert.Equal(new[] { "O'Brien, Hill" }, Ui.Get<ListBox>(main, "EnvoyListBox").Items.Cast<object>().Select(i => i.ToString()));
 

@@ -58,6 +58,22 @@ namespace TormeLio.Tests
             Assert.Equal("70.0", grid.Rows[0].Cells["TempIn_TX9"].Value);
             Assert.Equal("41", grid.Rows[1].Cells["HumOut_TX1"].Value);
             Assert.StartsWith("Temp", grid.Columns["TempOut_TX1"].HeaderText);
+
+            // Deselecting one of all the channels unticks Include All and keeps the others.
+            CheckBox all = Ui.Get<CheckBox>(form, "IncludeAllChannels");
+            ListBox channels = Ui.Get<ListBox>(form, "ChannelListBox");
+            all.Checked = true;
+            channels.SetSelected(1, false);
+            Ui.Call(form, "ChannelListBox_MouseClick", null, null);
+            Assert.False(all.Checked);
+            Assert.Equal(channels.Items.Count - 1, channels.SelectedItems.Count);
+
+            // A receiver with no listed channel, only inside data, lists and selects none.
+            Db.Exec("INSERT INTO Receivers (ReceiverRecID, ReceiverName) VALUES (32, 'Bare')");
+            Db.Exec("INSERT INTO Channels (ReceiverRecID, ChannelIndex, ChannelName, ChannelType) VALUES (32, 8, 'Inside', 16)");
+            Ui.Answering(DialogResult.OK, () => Ui.Call(form, "BrowseChannelDataForm_Load", null, EventArgs.Empty));
+            Ui.Get<ListBox>(form, "EnvoyListBox").SelectedItem = "Bare";
+            Assert.Empty(channels.Items);
         }
 
         [Fact]

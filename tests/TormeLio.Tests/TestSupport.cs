@@ -164,7 +164,7 @@ namespace TormeLio.Tests
 
     /// <summary>
     /// The program's start, TormeLio.Main, which may run once a process: it is run once with no
-    /// settings, through the welcome and a Custom setup onto MariaDB, up to the main window, which
+    /// settings but an empty database type, through the welcome and a Custom setup onto MariaDB, up to the main window, which
     /// is then closed. What it showed is kept for the test of the first start.
     /// </summary>
     static class Program
@@ -181,6 +181,9 @@ namespace TormeLio.Tests
             config.Root.Element("appSettings").RemoveNodes();
             config.Root.Element("connectionStrings").RemoveNodes();
             Db.Empty();
+            // An installer may leave the database type empty: it starts the setup as none does.
+            config.Root.Element("appSettings").Add(new System.Xml.Linq.XElement("add",
+                new System.Xml.Linq.XAttribute("key", "DatabaseType"), new System.Xml.Linq.XAttribute("value", "")));
             config.Save(file);
             List<string> messages = new List<string>();
             Func<string, DialogResult> answer = text =>
