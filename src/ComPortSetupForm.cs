@@ -200,7 +200,7 @@ namespace TormeLio
                 try 
                 {
                     // With no serial ports, portNames[0] throws. The catch then leaves comPort
-                    // null, sC is never created and notStartup stays false.
+                    // null; another port can still be chosen in the list or found by Auto Detect.
                     comPort = new SerialPort( portNames[0], 19200, Parity.None, 8, StopBits.One);
                     comPort.Open();
                     comPort.DtrEnable = true;
@@ -212,6 +212,8 @@ namespace TormeLio
                 catch(Exception ex) {
                     comPort = null;
                     MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                    sC = new StationComms(comPort);
+                    notStartup = true;
                     return;
                 }
             }
@@ -383,16 +385,18 @@ namespace TormeLio
                     }
                     catch(Exception ex) {
                         // If the port fails to open, comPort is null and the loop goes on. The
-                        // null check before Close covers the next pass.
+                        // null check before Close covers the next pass. A port that did open is
+                        // closed first.
+                        if (comPort != null) comPort.Close();
                         comPort = null;
                         MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     i++;
                 }
             }
-            // When nothing is found, comPort is left as the last port tried, now closed, rather
-            // than null.
+            // When nothing is found, no port is chosen, so OK saves none.
             if (comPort != null && comPort.IsOpen) comPort.Close();
+            comPort = null;
             MessageBox.Show("The Loopback connector was not found on any COM port. Check that serial connector is not loose.", "Auto Detect Failed", 
                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
             Cursor = Cursors.Arrow;
@@ -476,15 +480,16 @@ namespace TormeLio
                     }
                     catch(Exception ex)
                     {
+                        if (comPort != null) comPort.Close();
                         comPort = null;
                         MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     i++;
                 }
             }
-            // When nothing is found, comPort is left as the last port tried, now closed, rather
-            // than null.
+            // When nothing is found, no port is chosen, so OK saves none.
             if (comPort != null && comPort.IsOpen) comPort.Close();
+            comPort = null;
             MessageBox.Show("The Receiver device was not found on any COM port. Check connections and Envoy8X power.", "Auto Detect Failed", 
                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
             Cursor = Cursors.Arrow;

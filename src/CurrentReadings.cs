@@ -319,7 +319,7 @@ namespace TormeLio
                     Units.GetUVIndexStr(loop2Buffer[43])));
                 textBox1.AppendText(String.Format("{0,23} {1, 6} W/m^2\r\n", "Solar Rad:",
                     Units._32767isOut(BitConverter.ToInt16(loop2Buffer, 44))));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "ET:", Units.GetETStr(BitConverter.ToInt16(loop2Buffer, 56)), Units.GetRainRateStr()));
+                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "ET:", Units.GetETStr(BitConverter.ToInt16(loop2Buffer, 56)), Units.GetRainStr()));
             }
             catch (Exception ex)
             {
@@ -709,8 +709,9 @@ namespace TormeLio
             catch (Exception ex)
             {
                 // On any failure the port is released and polling stops for good; the window stays
-                // open with the last text shown.
+                // open with the box shown again.
                 if (sC.comPort.IsOpen) sC.comPort.Close();
+                textBox1.Visible = true;
                 timer1.Stop();
                 MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -743,6 +744,8 @@ namespace TormeLio
             {
                 components.Dispose();
             }
+            if (disposing && underlineFont != null)
+                underlineFont.Dispose();
             base.Dispose(disposing);
         }
 

@@ -218,6 +218,7 @@ namespace TormeLio
                     selectedEnvoyID = EnvoyGridView.SelectedRows[0].Cells["ReceiverRecID"].Value.ToString();
                     DeleteReceiverForm deleteForm = new DeleteReceiverForm(Convert.ToInt32(selectedEnvoyID));
                     deleteForm.ShowDialog();
+                    deleteForm.Dispose();
                     // Tells the caller through NeedReload that stored receivers changed while this
                     // form was open.
                     needReload = true;

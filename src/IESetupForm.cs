@@ -214,7 +214,7 @@ namespace TormeLio
                     byte type = (byte)SlotType(i);
                     if ((setupBlock[i] & 0x0F) != type)
                         needClearArchive = true;
-                    setupBlock[i] = type;
+                    setupBlock[i] = (byte)((setupBlock[i] & 0xF0) | type);
                     setupBlock[24 + i] = (byte)repeater[i].SelectedIndex;
                 }
                 setupBlock[11] = (byte)TimeZoneCombo.SelectedIndex;

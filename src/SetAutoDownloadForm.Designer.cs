@@ -70,6 +70,8 @@ namespace TormeLio
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
+            // The result is OK only here: a refused interval leaves the form open for a correction.
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
         

@@ -85,7 +85,7 @@ namespace TormeLio
             // 
             // Set
             // 
-            this.Set.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.Set.DialogResult = System.Windows.Forms.DialogResult.None;
             this.Set.Location = new System.Drawing.Point(28, 110);
             this.Set.Name = "Set";
             this.Set.Size = new System.Drawing.Size(62, 23);

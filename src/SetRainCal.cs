@@ -59,19 +59,20 @@ namespace TormeLio
 
                 receiverID = sC.ReadEnvoyID(setupBlock);
 
-                // Only the low four bits of the first eight bytes are compared below. The masked
-                // values stay in setupBlock, and Set_Click writes them back to the station.
+                // Only the low four bits of the first eight bytes are compared below. They are
+                // masked in a copy, so Set_Click writes the block back as it was read.
+                byte[] slotType = (byte[])setupBlock.Clone();
                 for (int i = 0; i < 8; i++)
-                    setupBlock[i] &= 0x0f;
+                    slotType[i] &= 0x0f;
 
                 for (int i = 0; i < 8; i++)
                 {
                     // Channels with any other code get a disabled combo. Set_Click writes 0 into
                     // their size field and leaves them out of the database update.
-                    if (setupBlock[i] == 5 || 
-                        setupBlock[i] == 6 || 
-                        setupBlock[i] == 0 || 
-                        setupBlock[i] == 9)
+                    if (slotType[i] == 5 || 
+                        slotType[i] == 6 || 
+                        slotType[i] == 0 || 
+                        slotType[i] == 9)
                     {
                         // 0xff means no size is stored for this channel, and the combo is left
                         // without a selection.
@@ -105,6 +106,10 @@ namespace TormeLio
 
             for (int i = 0; i < 8; i++)
             {
+                // A channel left not programmed, with no size chosen, keeps its bits and its
+                // database row.
+                if (rainCalComboBox[i].Enabled && rainCalComboBox[i].SelectedIndex < 0)
+                    continue;
                 if (rainCalComboBox[i].Enabled)
                 {
                     chIndex = rainCalComboBox[i].SelectedIndex;

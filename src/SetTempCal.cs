@@ -68,11 +68,12 @@ namespace TormeLio
                 setupBlock = sC.ReadSetup();
                 tempCal = sC.ReadTempCal();
                 temps = sC.ReadTemps();
+                byte[] slotType = (byte[])setupBlock.Clone();
                 for (int i = 0; i < 8; i++)
                 {
-                    // Only the low four bits of each transmitter byte are kept, so the comparisons
-                    // below see just those bits.
-                    setupBlock[i] &= 0x0F;
+                    // Only the low four bits of each transmitter byte are kept, in a copy, so the
+                    // comparisons below see just those bits and the block is written back whole.
+                    slotType[i] &= 0x0F;
                 }
 
                 // Inside Temperature Reading
@@ -104,8 +105,8 @@ namespace TormeLio
                 {
                     // Only transmitters whose masked byte is 0, 1, 3, 5 or 6 get readings. Every
                     // other transmitter has its row disabled.
-                    if ((setupBlock[i] == (byte)0x00) || (setupBlock[i] == (byte)0x01) || (setupBlock[i] == (byte)0x03)
-                        || (setupBlock[i] == (byte)0x06) || (setupBlock[i] == (byte)0x05))
+                    if ((slotType[i] == (byte)0x00) || (slotType[i] == (byte)0x01) || (slotType[i] == (byte)0x03)
+                        || (slotType[i] == (byte)0x06) || (slotType[i] == (byte)0x05))
                     {
                         // A clear bit i in byte 16 means transmitter i+1 averages over the archive
                         // period. A set bit means it does not.

@@ -802,13 +802,12 @@ namespace TormeLio.Utilities{
             if(valueStr.IndexOf("--") >= 0) {
                 return 0x7fff;
             }
-            // The cast to short happens before the range check, so the range test sees the
-            // converted value.
-            short sr = (short)(Convert.ToDouble(valueStr) + 0.5);
+            // The range is checked before the cast to short, so a value beyond a short is refused.
+            int sr = (int)(Convert.ToDouble(valueStr) + 0.5);
             if(sr < 0 || sr > 1800) {
                 throw new System.IO.IOException(string.Format("Text input {0} out of range.  Min 0 mb Max: 1800", valueStr));
             }
-            return sr;
+            return (short)sr;
         }
         /// <summary>
         /// Stores hundredths of an inch within 0-254, with 0xff as unset. The 0.005 is added before
@@ -825,9 +824,8 @@ namespace TormeLio.Utilities{
                     throw new System.IO.IOException(string.Format("Text input {0} out of range.  Min 0 in Max: 2.54 in", valueStr));
                 }
             } else {
-                // The rounding term is added to the millimetre reading before it is converted to
-                // inches.
-                et = (int) (MillimetersToInches(Convert.ToDouble(valueStr) + .005) * 100);
+                // The reading is converted to inches before the rounding term is added.
+                et = (int) ((MillimetersToInches(Convert.ToDouble(valueStr)) + .005) * 100);
                 if(et < 0 || et > 254) {
                     throw new System.IO.IOException(string.Format("Text input {0} out of range.  Min 0 mb Max: {1:F1} mm", valueStr, InchesToMillimeters(2.54)));
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -185,12 +186,21 @@ namespace TormeLio.Tests
         {
             Db.Fresh();
             BrowseChannelDataForm form = Ui.OpenBrowser();
+            List<string> refused = null;
+            bool stayedOpen = false;
             Ui.Answering(DialogResult.OK, () => Ui.Click(form, "SetAutoDownloadToolStripMenuItem_Click"), dialog =>
             {
                 Ui.Get<CheckBox>(dialog, "AutoDownloadCheckBox").Checked = true;
+                Ui.Get<TextBox>(dialog, "DownloadInterval").Text = "0";
+                bool closing = false;
+                dialog.FormClosing += (s, e) => closing = true;
+                refused = Ui.Answering(DialogResult.OK, () => Ui.Get<Button>(dialog, "Set").PerformClick());
+                stayedOpen = dialog.DialogResult == DialogResult.None && !closing;
                 Ui.Get<TextBox>(dialog, "DownloadInterval").Text = "5";
                 Ui.Get<Button>(dialog, "Set").PerformClick();
             });
+            Assert.Equal(new[] { "Please enter download interval (1-60 minutes)." }, refused);
+            Assert.True(stayedOpen);
             Timer timer = Ui.Get<Timer>(form, "AutoDLTimer");
             Assert.True(timer.Enabled);
             Assert.Equal(300000, timer.Interval);

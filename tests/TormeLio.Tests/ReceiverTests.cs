@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -32,6 +34,50 @@ namespace TormeLio.Tests
                 Ui.Click(dialog, "Ok_Click");
             });
             Assert.Equal(new[] { "Receiver device detected on /dev/ttyUSB9." }, texts);
+            Assert.Equal(Station.PortName, new AppConfig().GetAppSetting("ComPortSelected"));
+            Assert.EndsWith(" //dev/ttyUSB9", main.Text);
+        }
+
+        static void Link(string link, string target)
+        {
+            File.Delete(link);
+            if (target != null)
+                Process.Start("ln", "-s " + target + " " + link).WaitForExit();
+        }
+
+        [Fact]
+        public void ThePortDialogFindsTheReceiverAfterTheFirstPortFailsAndSavesNoPortWhenNoneAnswers()
+        {
+            BrowseChannelDataForm main = Ui.OpenBrowser(null);
+            List<string> texts = null;
+            // A port that cannot be opened, listed first as the newest, with no port at the start.
+            Link("/dev/ttyUSB8", "/nonexistent");
+            try
+            {
+                Assert.Equal("/dev/ttyUSB8", SerialPort.GetPortNames()[0]);
+                typeof(BrowseChannelDataForm).GetField("comPort", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, null);
+                Ui.Menu(main, "setupCommunicationPortToolStripMenuItem_Click", dialog =>
+                {
+                    texts = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "AutoDetect_Click"));
+                    Ui.Click(dialog, "Ok_Click");
+                });
+            }
+            finally { Link("/dev/ttyUSB8", null); }
+            Assert.Equal("Receiver device detected on /dev/ttyUSB9.", texts.Last());
+            Assert.Equal(Station.PortName, new AppConfig().GetAppSetting("ComPortSelected"));
+
+            // A second name for the receiver, which echoes nothing: the loopback test finds no plug.
+            Link("/dev/ttyUSB7", Station.PortName);
+            try
+            {
+                Ui.Menu(main, "setupCommunicationPortToolStripMenuItem_Click", dialog =>
+                {
+                    texts = Ui.Answering(DialogResult.OK, () => Ui.Click(dialog, "LoopBack_Click"));
+                    Ui.Click(dialog, "Ok_Click");
+                });
+            }
+            finally { Link("/dev/ttyUSB7", null); }
+            Assert.StartsWith("The Loopback connector was not found", texts.Last());
             Assert.Equal(Station.PortName, new AppConfig().GetAppSetting("ComPortSelected"));
             Assert.EndsWith(" //dev/ttyUSB9", main.Text);
         }
@@ -86,6 +132,26 @@ namespace TormeLio.Tests
                 Ui.Click(dialog, "Set_Click");
             });
             Assert.Equal(1, shown);
+
+            // A rain channel that is not programmed and is left unchosen keeps its bits and its row.
+            using (SerialPort port = Station.Open())
+            {
+                StationComms sC = new StationComms(port);
+                byte[] setup = sC.ReadSetup();
+                setup[13] |= 0x03;
+                sC.WriteSetup(setup);
+            }
+            Assert.Equal(new[] { "Rain increment not 1 not programmed." },
+                Ui.Menu(main, "rainCalibrationToolStripMenuItem_Click", dialog => Ui.Click(dialog, "Set_Click")));
+            Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT RainCollectorType FROM Channels WHERE ReceiverRecID = 8 AND ChannelIndex = 0")));
+            using (SerialPort port = Station.Open())
+            {
+                StationComms sC = new StationComms(port);
+                byte[] setup = sC.ReadSetup();
+                Assert.Equal(0xff, sC.RainCollectorSize(0, setup));
+                setup[13] &= 0xFC;
+                sC.WriteSetup(setup);
+            }
         }
 
         [Fact]

@@ -33,9 +33,12 @@ namespace TormeLio.Tests
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                List<Form> forms = Application.OpenForms.Cast<Form>().ToList();
+                // A dialog is handed on once the message boxes of its Load are answered.
+                bool boxOpen = forms.Any(f => f.Visible && f.GetType() == MessageBoxForm);
+                foreach (Form form in forms)
                 {
-                    if (!form.Visible || !seen.Add(form))
+                    if (!form.Visible || (boxOpen && form.GetType() != MessageBoxForm) || !seen.Add(form))
                         continue;
                     if (form.GetType() != MessageBoxForm)
                     {
