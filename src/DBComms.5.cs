@@ -94,7 +94,8 @@ namespace TormeLio
         }
 
         /// <summary>
-        /// Takes the database type and its connection string from the settings.
+        /// Takes the database type and its connection string from the settings; a missing or
+        /// empty type is NotSet.
         /// </summary>
         public DBComms()
         {

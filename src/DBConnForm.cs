@@ -310,12 +310,9 @@ namespace TormeLio
 
         private void DBConnForm_Load(object sender, EventArgs e)
         {
-            AppConfig appConfig = new AppConfig();
-
             // A stored value of 0, or none, falls back to MS Access. Any other value outside 1..3
             // would make the Items index below go out of range.
-            string savedType = appConfig.GetAppSetting("DatabaseType");
-            dbType = (DBTypes)Convert.ToInt16(String.IsNullOrEmpty(savedType) ? "0" : savedType);
+            dbType = new DBComms().GetDatabaseType();
             if ((int)dbType == 0) dbType = DBTypes.MSAccess;
 
             // Items are zero-based while DBTypes starts at 1, so one is subtracted.

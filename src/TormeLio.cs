@@ -61,8 +61,7 @@ namespace TormeLio
             DbConnectionStringBuilder connStrBuilder = new DbConnectionStringBuilder();
             // A missing or empty setting is taken as 0, which means DBTypes.NotSet and starts
             // first-time setup.
-            string savedType = appConfig.GetAppSetting("DatabaseType");
-            DBTypes dbType = (DBTypes)Convert.ToInt16(String.IsNullOrEmpty(savedType) ? "0" : savedType);
+            DBTypes dbType = new DBComms().GetDatabaseType();
 
             // Set up database
             DBConnForm dbConnForm = new DBConnForm();
