@@ -273,7 +273,7 @@ namespace TormeLio {
 
             DBComms dbComms = new DBComms();
             DBResult dbResult = DBResult.DB_SUCCESS;
-            DateTime mostRecentDateTime = new DateTime(); ;
+            DateTime mostRecentDateTime = new DateTime();
             DateTime currentDateTime = DateTime.Now;
             if (EnvoyListBox.Items.Count > 0) {
                 int receiverID = 0;
@@ -1258,7 +1258,7 @@ namespace TormeLio {
             exportDir = info.Directory.ToString();
 
             config.UpdateAppSetting("BrowserOutputFileType", outputOption.ToString());
-            config.UpdateAppSetting("BrowserExcelExportDir", exportDir.ToString());
+            config.UpdateAppSetting("BrowserExcelExportDir", exportDir);
 
             if (File.Exists(fileName)) {
                 try {
@@ -1658,7 +1658,7 @@ namespace TormeLio {
                 DataRow[] row = ds.Tables["Receivers"].Select(expression);
                 receiverRecID = row[0]["ReceiverRecID"].ToString();
             }
-            s = receiverRecID.ToString();
+            s = receiverRecID;
 
             config.UpdateAppSetting("BrowserReceiverID", s);
 
@@ -2186,9 +2186,8 @@ namespace TormeLio {
 
         private DialogResult QuitWalkthroughQuestion() {
 
-            DialogResult diaRet = MessageBox.Show("Are you SURE you want to QUIT adding the new receiver?", "Confirm",
-                                                    MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            return diaRet;
+            return MessageBox.Show("Are you SURE you want to QUIT adding the new receiver?", "Confirm",
+                                   MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         }
 
         /// <summary>

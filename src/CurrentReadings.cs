@@ -486,7 +486,7 @@ namespace TormeLio
             { 
                 // Channel 0 is requested for the inside readings, which sit at their own offsets
                 // in the same buffer layout.
-                byte[] loop2Buffer = sC.GetLoop2Buffer((byte)0);
+                byte[] loop2Buffer = sC.GetLoop2Buffer(0);
 
                 // Color and font set before AppendText apply to the text appended next, so each
                 // heading sets them, writes, and then restores black text in the starting font.
@@ -627,7 +627,7 @@ namespace TormeLio
             ChannelRec cr = new ChannelRec();
 
 
-            underlineFont = new System.Drawing.Font("Courier New", Convert.ToSingle(11),
+            underlineFont = new System.Drawing.Font("Courier New", 11F,
                                                    System.Drawing.FontStyle.Underline);
             // The box's starting font is kept so each underlined heading can switch back to it.
             startFont = textBox1.SelectionFont;

@@ -313,7 +313,7 @@ namespace TormeLio
             // A stored value of 0, or none, falls back to MS Access. Any other value outside 1..3
             // would make the Items index below go out of range.
             dbType = new DBComms().GetDatabaseType();
-            if ((int)dbType == 0) dbType = DBTypes.MSAccess;
+            if (dbType == DBTypes.NotSet) dbType = DBTypes.MSAccess;
 
             // Items are zero-based while DBTypes starts at 1, so one is subtracted.
             DBTypeComboBox.Text = DBTypeComboBox.Items[(int)dbType-1].ToString();

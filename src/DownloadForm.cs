@@ -218,7 +218,7 @@ namespace TormeLio
             inside.heatIndexIn = BitConverter.ToInt16(r, 15);
             inside.consoleBatteryVol = BitConverter.ToInt16(r, 17);
             inside.globalStatus = r[19];
-            rows.Add(Row("InsertInsideRec", time, (byte)AppGlobals.MAX_CHANNELS, interval, inside.bar, inside.tempIn, inside.humIn,
+            rows.Add(Row("InsertInsideRec", time, AppGlobals.MAX_CHANNELS, interval, inside.bar, inside.tempIn, inside.humIn,
                 inside.dewPointIn, inside.heatIndexIn, inside.consoleBatteryVol, inside.globalStatus));
 
             for (int s = 0; s < AppGlobals.MAX_CHANNELS; s++)

@@ -117,7 +117,7 @@ namespace TormeLio
                     // The stored index is used directly as a position in IntervalStrings, so a
                     // value outside that collection's range throws here.
                     ds.Tables[tempEnvoyTableName].Rows[i]["IntervalIndex"] =
-                        AppGlobals.IntervalStrings[Convert.ToInt32(colVal)].ToString();
+                        AppGlobals.IntervalStrings[Convert.ToInt32(colVal)];
                 }
             }
 
@@ -281,7 +281,7 @@ namespace TormeLio
                         if (AppGlobals.ChnTypesDictionary.ContainsKey(thisChnType))
                         {
                             ds.Tables[tempChnTableName].Rows[i]["ChannelType"] =
-                                AppGlobals.ChnTypesDictionary[thisChnType].ToString();
+                                AppGlobals.ChnTypesDictionary[thisChnType];
                         }
                         else
                         {

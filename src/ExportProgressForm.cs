@@ -205,7 +205,7 @@ namespace TormeLio
             string strGUID = String.Empty;            
 
             // Get GUID and add it to the export file if there is GUID
-            dbComms.GetGUID(Convert.ToInt32(receiverID), ref strGUID);
+            dbComms.GetGUID(receiverID, ref strGUID);
 
             if (IsExportCanceled())
                 return;
@@ -215,7 +215,7 @@ namespace TormeLio
             if (strGUID == String.Empty)
             {
                 strGUID = Guid.NewGuid().ToString();
-                dbComms.SaveGUID(strGUID, Convert.ToInt32(receiverID), Convert.ToInt32(receiverID));
+                dbComms.SaveGUID(strGUID, receiverID, receiverID);
             }
             
             // Query Receivers table

@@ -229,31 +229,31 @@ namespace TormeLio
         {
             foreach (Control c in ISSGrpBox.Controls)
             {
-                CheckBox chk = (CheckBox)c as CheckBox;
+                CheckBox chk = c as CheckBox;
                 chk.Checked = select;
             }
 
             foreach (Control c in LeafSoilGrpBox.Controls)
             {
-                CheckBox chk = (CheckBox)c as CheckBox;
+                CheckBox chk = c as CheckBox;
                 chk.Checked = select;
             }
 
             foreach (Control c in InsideGrpBox.Controls)
             {
-                CheckBox chk = (CheckBox)c as CheckBox;
+                CheckBox chk = c as CheckBox;
                 chk.Checked = select;
             }
 
             foreach (Control c in DiagGrpBox.Controls)
             {
-                CheckBox chk = (CheckBox)c as CheckBox;
+                CheckBox chk = c as CheckBox;
                 chk.Checked = select;
             }
 
             foreach (Control c in RawGrpBox.Controls)
             {
-                CheckBox chk = (CheckBox)c as CheckBox;
+                CheckBox chk = c as CheckBox;
                 chk.Checked = select;
             }
         }

@@ -170,7 +170,7 @@ namespace TormeLio
                 // no-data value.
                 if (!adjustedReading[i].Enabled || rawReading[i].Text.Equals("----"))
                 {
-                    tempCal[i] = (sbyte)0;
+                    tempCal[i] = 0;
                     temps[i] = 32767;
                 }
                 else

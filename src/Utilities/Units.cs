@@ -478,18 +478,18 @@ namespace TormeLio.Utilities{
                 }
             } else if(rS == RainCollectorSize.MM_2) {
                 if(Units.rain == Unit.inches) {
-                    double mm = ((double)rainClicks) * 0.2;
+                    double mm = rainClicks * 0.2;
                     return MillimetersToInches(mm).ToString("F2");
                 } else {
-                    double mm = ((double)rainClicks) * 0.2;
+                    double mm = rainClicks * 0.2;
                     return mm.ToString("F1");
                 }
             } else if(rS == RainCollectorSize.MM_1) {
                 if(Units.rain == Unit.inches) {
-                    double mm = ((double)rainClicks) * 0.1;
+                    double mm = rainClicks * 0.1;
                     return MillimetersToInches(mm).ToString("F2");
                 } else {
-                    return (((double)rainClicks) * 0.1).ToString("F1");
+                    return (rainClicks * 0.1).ToString("F1");
                 }
             }
             return dashStr;
@@ -970,12 +970,9 @@ namespace TormeLio.Utilities{
             return format;
         }
         public static string GetDateTimeFormatStr(DateFormat dateFormat, bool dayOfWeek, TimeFormat timeFormat, bool withSec) {
-            string format = string.Empty;
-            format = GetDateFormatStr(dateFormat, dayOfWeek) + " " + GetTimeFormatStr(timeFormat, withSec);
-            return format;
+            return GetDateFormatStr(dateFormat, dayOfWeek) + " " + GetTimeFormatStr(timeFormat, withSec);
         }
         public static string GetDateStr(DateTime dt, DateFormat dateFormat, bool dayOfWeek) {
-            string dtFormat = string.Empty;
             return dt.ToString(GetDateFormatStr(dateFormat, dayOfWeek));
         }
         public static string GetTimeStr(DateTime dt, TimeFormat timeFormat, bool withSec) {
@@ -998,14 +995,11 @@ namespace TormeLio.Utilities{
         /// the stored text sorts and parses the same way.
         /// </summary>
         public static string GetDBDateTimeStr(DateTime dt) {
-            string dtFormat = string.Empty;
             string dateStr;
             string timeStr;
-            string result;
             dateStr = GetDateStr(dt, DateFormat.YMD, false);
             timeStr = string.Format("{0:00}:{1:00}:{2:00}", dt.Hour, dt.Minute, dt.Second);
-            result = dateStr + " " + timeStr;
-            return result;
+            return dateStr + " " + timeStr;
         }
         /// <summary>
         /// Parses text laid out as GetDateTimeFormatStr produces, using the current dateFormat and
