@@ -46,7 +46,7 @@ namespace TormeLio
                 AddField("Inside", "Low Inside Humidity", 3, Kind.Hum, -1);
                 AddField("Inside", "Barometer Rising", 4, Kind.BarTrend, -1);
                 AddField("Inside", "Barometer Falling", 5, Kind.BarTrend, -1);
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
                     AddSlotFields(i, setupBlock[i] & 0x0F);
             }
             catch (Exception ex)
@@ -81,10 +81,12 @@ namespace TormeLio
             }
             if (type == (int)AppGlobals.ChannelTypes.CHTYPE_OFF)
                 return;
-            bool temp = type == 0 || type == 1 || type == 3 || type == 5 || type == 6 || type == 12;
-            bool hum = Array.IndexOf(SetHumCal.HumTypes, (byte)type) >= 0;
-            bool wind = Array.IndexOf(SetCupSize.WindTypes, (byte)type) >= 0;
-            bool plus = type == 6;
+            bool temp = type == (int)AppGlobals.ChannelTypes.CHTYPE_VUEISS || type == (int)AppGlobals.ChannelTypes.CHTYPE_TEMP
+                || type == (int)AppGlobals.ChannelTypes.CHTYPE_TEMPHUM || type == (int)AppGlobals.ChannelTypes.CHTYPE_VP2ISS
+                || type == (int)AppGlobals.ChannelTypes.CHTYPE_VP2ISSPLUS || type == (int)AppGlobals.ChannelTypes.CHTYPE_VP2ISSRAW;
+            bool hum = Array.IndexOf(SetHumCal.HumTypes, (AppGlobals.ChannelTypes)type) >= 0;
+            bool wind = Array.IndexOf(SetCupSize.WindTypes, (AppGlobals.ChannelTypes)type) >= 0;
+            bool plus = type == (int)AppGlobals.ChannelTypes.CHTYPE_VP2ISSPLUS;
             if (temp)
             {
                 AddField(tx, "High Temperature", entry, Kind.Temp, slot);

@@ -394,9 +394,10 @@ namespace TormeLio {
                 if (receiverRecID != string.Empty) {
 
                     foreach (DataRow dataRow in ds.Tables["Channels"].Rows) {
-                        // Channels of type 16 are never listed. Saved selections are restored by
+                        // The inside channel is never listed. Saved selections are restored by
                         // 0-based index, while the list shows a 1-based number.
-                        if (dataRow["ReceiverRecID"].ToString() == receiverRecID && Convert.ToInt16(dataRow["ChannelType"]) != 16) {
+                        if (dataRow["ReceiverRecID"].ToString() == receiverRecID
+                            && (AppGlobals.ChannelTypes)Convert.ToInt16(dataRow["ChannelType"]) != AppGlobals.ChannelTypes.CHTYPE_INSIDE) {
                             ChannelListBox.Items.Add((Convert.ToInt16(dataRow["ChannelIndex"]) + 1).ToString() + ": "
                                 + dataRow["ChannelName"].ToString());
                             if (index.Contains(dataRow["ChannelIndex"].ToString())) {
@@ -664,7 +665,7 @@ namespace TormeLio {
             string uniqueTableName;
 
             int selectedChannels = ChannelListBox.SelectedItems.Count;
-            string selInsideCols = dbComms.FormatSelectedColumns(DBTable.TBL_INSIDEDATA, 8, AppGlobals.ChannelTypes.CHTYPE_INSIDE);
+            string selInsideCols = dbComms.FormatSelectedColumns(DBTable.TBL_INSIDEDATA, AppGlobals.MAX_CHANNELS, AppGlobals.ChannelTypes.CHTYPE_INSIDE);
             // The query is skipped only when no transmitter is selected and no inside column is
             // selected either. Inside data alone is enough to load.
             if (selectedChannels == 0 && selInsideCols == string.Empty) {
@@ -816,9 +817,9 @@ namespace TormeLio {
                 }
             }
 
-            // The inside data is always stored under channel index 8, apart from the transmitter
+            // The inside data is always stored under the channel index after the transmitter
             // channels.
-            channelIndex = 8;
+            channelIndex = AppGlobals.MAX_CHANNELS;
 
             if (selInsideCols != string.Empty) {
                 channelTableName = dbComms.GetTableName(DBTable.TBL_INSIDEDATA);
@@ -1612,7 +1613,7 @@ namespace TormeLio {
 
                 string fileName = string.Empty;
                 System.Data.Common.DbConnectionStringBuilder connStrBuilder = new System.Data.Common.DbConnectionStringBuilder();
-                connStrBuilder.ConnectionString = config.GetUserConnStr(1);
+                connStrBuilder.ConnectionString = config.GetUserConnStr((int)DBTypes.MSAccess);
                 if (connStrBuilder.ContainsKey("Data Source")) {
                     fileName = connStrBuilder["Data Source"].ToString();
                 }
@@ -2445,7 +2446,7 @@ namespace TormeLio {
 
         private void IEHelpToolStripMenuItem_Click(object sender, EventArgs e) {
 
-            Help.ShowHelp(this, Application.StartupPath + "\\WDTU Help.chm"); // More general, not tied to certain topic
+            Help.ShowHelp(this, Application.StartupPath + AppGlobals.CHM_HELP_FILE_NAME); // More general, not tied to certain topic
             
         }
 
@@ -2516,7 +2517,7 @@ namespace TormeLio {
                 String tempFile = @"C:\WDTUTempdb.mdb";
 
                 if (File.Exists(tempFile)) {
-                    File.Delete(@"C:\WDTUTempdb.mdb");
+                    File.Delete(tempFile);
                 }
 
                 // The database is compacted into a temporary copy, which then replaces the

@@ -29,7 +29,7 @@ namespace TormeLio
             textBox1.Select(0, 0);
             textBox1.Clear();
             textBox1.AppendText(string.Format("       Transmitter Status at {0}\r\n\r\n", Units.GetTimeStr(DateTime.Now, Units.timeFormat, true)));
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
             {
                 if ((setupBlock[i] & 0x0F) == (int)AppGlobals.ChannelTypes.CHTYPE_OFF)
                     continue;

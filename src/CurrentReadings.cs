@@ -571,11 +571,11 @@ namespace TormeLio
             textBox1.AppendText("\r\n");
             // Exactly eight transmitter slots are read, matching the eight setup bytes masked at
             // load.
-            for (int i=0; i < 8; i++)
+            for (int i=0; i < AppGlobals.MAX_CHANNELS; i++)
             {
-                // A type value of 10 after masking marks a transmitter slot that is not in use, so
-                // nothing is printed for it.
-                if(setupBlock[i] != 10)
+                // A slot whose masked type is CHTYPE_OFF is not in use, so nothing is printed for
+                // it.
+                if((AppGlobals.ChannelTypes)setupBlock[i] != AppGlobals.ChannelTypes.CHTYPE_OFF)
                 {
                     string chName = string.Empty;
                     // A channel with no stored name still gets a heading with a blank name.
@@ -637,7 +637,7 @@ namespace TormeLio
                 // Only the low four bits of each of the first eight setup bytes hold the channel
                 // type, so the rest is masked off before the bytes are compared or cast to
                 // ChannelTypes, e.g. 0x3A becomes 0x0A.
-                for (int i = 0; i < 8; i++) setupBlock[i] = (byte)(setupBlock[i] & 0x0F);
+                for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++) setupBlock[i] = (byte)(setupBlock[i] & 0x0F);
                 int id = sC.ReadEnvoyID(setupBlock);
                 // If the receiver is not found the heading keeps envoyName unset and shows an
                 // empty name.

@@ -458,7 +458,7 @@ namespace TormeLio
 
             // The key is a constant, so the query text is the same on every call. It is also
             // logged if the lookup fails.
-            string query = String.Format("SELECT ConfigValue FROM CONFIG WHERE ConfigKey = '{0}'", "DB_VERSION");
+            string query = String.Format("SELECT ConfigValue FROM CONFIG WHERE ConfigKey = '{0}'", AppGlobals.CONFIG_KEY_DB_VERSION);
 
             //Look for the CONFIG table
             DataTable dt = null;
@@ -569,7 +569,7 @@ namespace TormeLio
             {
                 // The INSERT lists no columns, so it depends on Config having exactly two columns
                 // in the order key, value.
-                query = String.Format("INSERT INTO Config VALUES ('{0}', '{1}')", "DB_VERSION",
+                query = String.Format("INSERT INTO Config VALUES ('{0}', '{1}')", AppGlobals.CONFIG_KEY_DB_VERSION,
                         AppGlobals.TormeLioVersionStrings[0]);
             }
             else
@@ -577,7 +577,7 @@ namespace TormeLio
                 // The UPDATE changes nothing and raises no error when the DB_VERSION row is
                 // missing. In that case the version is not recorded.
                 query = String.Format("UPDATE Config SET ConfigValue = '{0}' WHERE ConfigKey = '{1}'",
-                        AppGlobals.TormeLioVersionStrings[0], "DB_VERSION");
+                        AppGlobals.TormeLioVersionStrings[0], AppGlobals.CONFIG_KEY_DB_VERSION);
             }
 
             try

@@ -68,10 +68,10 @@ namespace TormeLio
             switch (table)
             {
                 case DBTable.TBL_RECEIVERS:
-                    query = string.Format("SELECT ReceiverName FROM {0} WHERE ReceiverName = {1}", Tables[1].ToString(), paramName);
+                    query = string.Format("SELECT ReceiverName FROM {0} WHERE ReceiverName = {1}", GetTableName(DBTable.TBL_RECEIVERS), paramName);
                     break;
                 case DBTable.TBL_CHANNELS:
-                    query = string.Format("SELECT ChannelName from {0} WHERE ChannelName = {1}", Tables[2].ToString(), paramName);
+                    query = string.Format("SELECT ChannelName from {0} WHERE ChannelName = {1}", GetTableName(DBTable.TBL_CHANNELS), paramName);
                     break;
             }
 

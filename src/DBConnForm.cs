@@ -202,7 +202,7 @@ namespace TormeLio
         {
             // Combo index plus one gives the DBTypes value: index 0 "MS Access" maps to 1, 1 "MS
             // SQL Server" to 2, 2 "MySQL" to 3. Reordering the combo items or the enum breaks this
-            // mapping and the numeric checks in UpdateConnInfo.
+            // mapping.
             dbType = (DBTypes)(DBTypeComboBox.SelectedIndex + 1);
          
             // Access has no server, so only the other types need a server name.
@@ -317,7 +317,7 @@ namespace TormeLio
 
             // Items are zero-based while DBTypes starts at 1, so one is subtracted.
             DBTypeComboBox.Text = DBTypeComboBox.Items[(int)dbType-1].ToString();
-            UpdateConnInfo((int)dbType);
+            UpdateConnInfo(dbType);
 
             // The type and name shown on load are the baseline for SetupDatabase to decide whether
             // the database changed.
@@ -332,7 +332,7 @@ namespace TormeLio
 
         private void DBTypeComboBox_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            int selection = DBTypeComboBox.SelectedIndex + 1;
+            DBTypes selection = (DBTypes)(DBTypeComboBox.SelectedIndex + 1);
             UpdateConnInfo(selection);         
         }
 
@@ -360,17 +360,15 @@ namespace TormeLio
 
         #region Utilities
         // Updates the UI with corresponding connection string value from the config file
-        private void UpdateConnInfo(int dbType )
+        private void UpdateConnInfo(DBTypes dbType )
         {
             AppConfig appConfig = new AppConfig();
             builder.Clear();
             
             // An empty or missing entry gives an empty builder, so the defaults below apply.
-            builder.ConnectionString = appConfig.GetUserConnStr(dbType);
+            builder.ConnectionString = appConfig.GetUserConnStr((int)dbType);
             
-            // These numbers match the DBTypes values chosen in the combo box: 1 Access, 2 SQL
-            // Server, 3 MySQL.
-            if (dbType == 2) // Microsoft SQL Server
+            if (dbType == DBTypes.MSSQLSERVER)
             {
                 ServerName.Visible = true;
                 DBName.Visible = true;             
@@ -428,7 +426,7 @@ namespace TormeLio
                 BrowseBtn.Visible = false;
 
             }
-            else if (dbType == 3)
+            else if (dbType == DBTypes.MySQL)
             {   // MySQL
                 WinAuthenRadioBtn.Visible = false;
                 SQLAuthenRadioBtn.Visible = false;
@@ -473,7 +471,7 @@ namespace TormeLio
 
                 BrowseBtn.Visible = false;
             }
-            else if (dbType == 1)
+            else if (dbType == DBTypes.MSAccess)
             {   // Microsoft Access database
                 WinAuthenRadioBtn.Visible = false;
                 SQLAuthenRadioBtn.Visible = false;

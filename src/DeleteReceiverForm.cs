@@ -26,7 +26,7 @@ namespace TormeLio
         /// <summary>
         /// Must equal the number of tables cleared in DeleteData.
         /// </summary>
-        private int progressBarMax = 12;   //number of steps for the ProgressBar
+        private int progressBarMax = (int)DBTable.TBL_DATATRANSFERLOOKUP;   //number of steps for the ProgressBar
         private int tablesProcessed;
 
         private string[] resultMessage = new string[]{ string.Empty, "Receiver deleted successfully.", 
@@ -193,12 +193,12 @@ namespace TormeLio
             delResult = DeleteReceiverResults.SUCCESSFUL;
             // Steps 1 to 12 are DBTable values and must match progressBarMax, so the bar reaches
             // Maximum only when the last table is done.
-            for (int i = 1; i <= 12; i++)
+            for (int i = 1; i <= (int)DBTable.TBL_DATATRANSFERLOOKUP; i++)
             {
                 tableName = dbCom.GetTableName((DBTable)i);
-                // The twelfth table keys the receiver by NewReceiverRecID instead of
+                // DataTransferLookup keys the receiver by NewReceiverRecID instead of
                 // ReceiverRecID.
-                if (i == 12)
+                if ((DBTable)i == DBTable.TBL_DATATRANSFERLOOKUP)
                     sql = string.Format("DELETE FROM {0} WHERE NewReceiverRecID = {1}", tableName, receiverID);
                 else
                     sql = string.Format("DELETE FROM {0} WHERE ReceiverRecID = {1}", tableName, receiverID);

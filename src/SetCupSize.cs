@@ -11,7 +11,9 @@ namespace TormeLio
     public partial class SetCupSize : Form
     {
         /// <summary>Slot types that carry a wind sensor.</summary>
-        public static readonly byte[] WindTypes = { 0, 4, 5, 6, 12 };
+        public static readonly AppGlobals.ChannelTypes[] WindTypes = { AppGlobals.ChannelTypes.CHTYPE_VUEISS,
+            AppGlobals.ChannelTypes.CHTYPE_WIND, AppGlobals.ChannelTypes.CHTYPE_VP2ISS, AppGlobals.ChannelTypes.CHTYPE_VP2ISSPLUS,
+            AppGlobals.ChannelTypes.CHTYPE_VP2ISSRAW };
         public StationComms sC;
         private byte[] setupBlock;
 
@@ -27,10 +29,10 @@ namespace TormeLio
             try
             {
                 setupBlock = sC.ReadSetup();
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
                 {
                     cupSize[i].Items.AddRange(new object[] { "Standard", "Small" });
-                    cupSize[i].Enabled = Array.IndexOf(WindTypes, (byte)(setupBlock[i] & 0x0F)) >= 0;
+                    cupSize[i].Enabled = Array.IndexOf(WindTypes, (AppGlobals.ChannelTypes)(setupBlock[i] & 0x0F)) >= 0;
                     if (cupSize[i].Enabled)
                         cupSize[i].SelectedIndex = (setupBlock[15] >> i) & 0x01;
                 }
@@ -44,7 +46,7 @@ namespace TormeLio
 
         private void Set_Click(object sender, EventArgs e)
         {
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
             {
                 if (!cupSize[i].Enabled)
                     continue;

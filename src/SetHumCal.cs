@@ -12,7 +12,9 @@ namespace TormeLio
     public partial class SetHumCal : Form
     {
         /// <summary>Slot types that carry a humidity sensor.</summary>
-        internal static readonly byte[] HumTypes = { 0, 3, 5, 6, 12 };
+        internal static readonly AppGlobals.ChannelTypes[] HumTypes = { AppGlobals.ChannelTypes.CHTYPE_VUEISS,
+            AppGlobals.ChannelTypes.CHTYPE_TEMPHUM, AppGlobals.ChannelTypes.CHTYPE_VP2ISS, AppGlobals.ChannelTypes.CHTYPE_VP2ISSPLUS,
+            AppGlobals.ChannelTypes.CHTYPE_VP2ISSRAW };
         public StationComms sC;
         private byte[] hums;
         private sbyte[] humCal;
@@ -33,7 +35,7 @@ namespace TormeLio
                 humCal = sC.ReadHumCal();
                 for (int i = 0; i < 9; i++)
                 {
-                    bool enabled = i == 0 || Array.IndexOf(HumTypes, (byte)(setupBlock[i - 1] & 0x0F)) >= 0;
+                    bool enabled = i == 0 || Array.IndexOf(HumTypes, (AppGlobals.ChannelTypes)(setupBlock[i - 1] & 0x0F)) >= 0;
                     adjustedReading[i].Enabled = enabled && hums[i] != 0xFF;
                     if (adjustedReading[i].Enabled)
                     {

@@ -34,7 +34,7 @@ namespace TormeLio
 
             // Index i in this array is channel i+1. The same index is used for the setup block
             // bytes and for the database record.
-            rainCalComboBox = new ComboBox[8];
+            rainCalComboBox = new ComboBox[AppGlobals.MAX_CHANNELS];
             rainCalComboBox[0] = Ch1;
             rainCalComboBox[1] = Ch2;
             rainCalComboBox[2] = Ch3;
@@ -43,7 +43,7 @@ namespace TormeLio
             rainCalComboBox[5] = Ch6;
             rainCalComboBox[6] = Ch7;
             rainCalComboBox[7] = Ch8;
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
             {
                 // Items are added in code order 0, 1, 2, so a combo's SelectedIndex equals the
                 // collector size code that is read from and written to the station.
@@ -62,17 +62,14 @@ namespace TormeLio
                 // Only the low four bits of the first eight bytes are compared below. They are
                 // masked in a copy, so Set_Click writes the block back as it was read.
                 byte[] slotType = (byte[])setupBlock.Clone();
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
                     slotType[i] &= 0x0f;
 
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
                 {
                     // Channels with any other code get a disabled combo. Set_Click writes 0 into
                     // their size field and leaves them out of the database update.
-                    if (slotType[i] == 5 || 
-                        slotType[i] == 6 || 
-                        slotType[i] == 0 || 
-                        slotType[i] == 9)
+                    if (AppGlobals.IsRainChannel(slotType[i]))
                     {
                         // 0xff means no size is stored for this channel, and the combo is left
                         // without a selection.
@@ -104,7 +101,7 @@ namespace TormeLio
             byte chIndexMask;
             ArrayList channelRecs = new ArrayList();
 
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
             {
                 // A channel left not programmed, with no size chosen, keeps its bits and its
                 // database row.

@@ -69,7 +69,7 @@ namespace TormeLio
                 tempCal = sC.ReadTempCal();
                 temps = sC.ReadTemps();
                 byte[] slotType = (byte[])setupBlock.Clone();
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
                 {
                     // Only the low four bits of each transmitter byte are kept, in a copy, so the
                     // comparisons below see just those bits and the block is written back whole.
@@ -101,12 +101,14 @@ namespace TormeLio
                 }
 
                 // Other Temp Readings
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
                 {
-                    // Only transmitters whose masked byte is 0, 1, 3, 5 or 6 get readings. Every
-                    // other transmitter has its row disabled.
-                    if ((slotType[i] == (byte)0x00) || (slotType[i] == (byte)0x01) || (slotType[i] == (byte)0x03)
-                        || (slotType[i] == (byte)0x06) || (slotType[i] == (byte)0x05))
+                    // Only transmitters with a temperature sensor get readings. Every other
+                    // transmitter has its row disabled.
+                    AppGlobals.ChannelTypes type = (AppGlobals.ChannelTypes)slotType[i];
+                    if ((type == AppGlobals.ChannelTypes.CHTYPE_VUEISS) || (type == AppGlobals.ChannelTypes.CHTYPE_TEMP)
+                        || (type == AppGlobals.ChannelTypes.CHTYPE_TEMPHUM) || (type == AppGlobals.ChannelTypes.CHTYPE_VP2ISSPLUS)
+                        || (type == AppGlobals.ChannelTypes.CHTYPE_VP2ISS))
                     {
                         // A clear bit i in byte 16 means transmitter i+1 averages over the archive
                         // period. A set bit means it does not.

@@ -219,7 +219,7 @@ namespace TormeLio
 
         public short[] ReadWindDirCal()
         {
-            short[] cal = new short[8];
+            short[] cal = new short[AppGlobals.MAX_CHANNELS];
             Buffer.BlockCopy(TransactBytes("DIRCAL", 16), 0, cal, 0, 16);
             return cal;
         }
@@ -325,12 +325,12 @@ namespace TormeLio
             "High Leaf/Soil Temp 1", "Low Leaf/Soil Temp 1", "High Leaf/Soil Temp 2", "Low Leaf/Soil Temp 2",
             "High Leaf/Soil Temp 3", "Low Leaf/Soil Temp 3", "High Leaf/Soil Temp 4", "Low Leaf/Soil Temp 4" };
 
-        private byte[] types = new byte[8];
+        private byte[] types = new byte[AppGlobals.MAX_CHANNELS];
         private uint[] words = new uint[9];
 
         internal void Load(byte[] data)
         {
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
                 types[i] = (byte)(data[i] & 0x0F);
             for (int i = 0; i < 9; i++)
                 words[i] = BitConverter.ToUInt32(data, 8 + i * 4);

@@ -27,9 +27,9 @@ namespace TormeLio
             {
                 byte[] setupBlock = sC.ReadSetup();
                 dirCal = sC.ReadWindDirCal();
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
                 {
-                    offset[i].Enabled = Array.IndexOf(SetCupSize.WindTypes, (byte)(setupBlock[i] & 0x0F)) >= 0;
+                    offset[i].Enabled = Array.IndexOf(SetCupSize.WindTypes, (AppGlobals.ChannelTypes)(setupBlock[i] & 0x0F)) >= 0;
                     if (offset[i].Enabled)
                     {
                         offset[i].Text = dirCal[i].ToString();
@@ -46,7 +46,7 @@ namespace TormeLio
 
         private void Set_Click(object sender, EventArgs e)
         {
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
             {
                 if (!offset[i].Enabled)
                     continue;
