@@ -22,8 +22,8 @@ namespace TormeLio {
             this.ChannelDataGridView = new System.Windows.Forms.DataGridView();
             this.EnvoyListBox = new System.Windows.Forms.ListBox();
             this.ChannelListBox = new System.Windows.Forms.ListBox();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.receiverDevicesLabel = new System.Windows.Forms.Label();
+            this.transmittersLabel = new System.Windows.Forms.Label();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.IncludeAllChannels = new System.Windows.Forms.CheckBox();
             this.DeleteBtn = new System.Windows.Forms.Button();
@@ -44,7 +44,7 @@ namespace TormeLio {
             this.importToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.exportToExcelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.setupToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -78,7 +78,7 @@ namespace TormeLio {
             this.channelStatusToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
             this.openEventLogToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.databaseToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.databaseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ConnToDBToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.envoysToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -152,23 +152,23 @@ namespace TormeLio {
             this.ChannelListBox.TabIndex = 3;
             this.ChannelListBox.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ChannelListBox_MouseClick);
             // 
-            // label2
+            // receiverDevicesLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(20, 12);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(95, 13);
-            this.label2.TabIndex = 0;
-            this.label2.Text = "Receiver Devices:";
+            this.receiverDevicesLabel.AutoSize = true;
+            this.receiverDevicesLabel.Location = new System.Drawing.Point(20, 12);
+            this.receiverDevicesLabel.Name = "receiverDevicesLabel";
+            this.receiverDevicesLabel.Size = new System.Drawing.Size(95, 13);
+            this.receiverDevicesLabel.TabIndex = 0;
+            this.receiverDevicesLabel.Text = "Receiver Devices:";
             // 
-            // label3
+            // transmittersLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(275, 12);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(67, 13);
-            this.label3.TabIndex = 2;
-            this.label3.Text = "Transmitters:";
+            this.transmittersLabel.AutoSize = true;
+            this.transmittersLabel.Location = new System.Drawing.Point(275, 12);
+            this.transmittersLabel.Name = "transmittersLabel";
+            this.transmittersLabel.Size = new System.Drawing.Size(67, 13);
+            this.transmittersLabel.TabIndex = 2;
+            this.transmittersLabel.Text = "Transmitters:";
             // 
             // splitContainer1
             // 
@@ -189,9 +189,9 @@ namespace TormeLio {
             this.splitContainer1.Panel1.Controls.Add(this.IncludeAllDates);
             this.splitContainer1.Panel1.Controls.Add(this.label5);
             this.splitContainer1.Panel1.Controls.Add(this.FromDate);
-            this.splitContainer1.Panel1.Controls.Add(this.label2);
+            this.splitContainer1.Panel1.Controls.Add(this.receiverDevicesLabel);
             this.splitContainer1.Panel1.Controls.Add(this.label4);
-            this.splitContainer1.Panel1.Controls.Add(this.label3);
+            this.splitContainer1.Panel1.Controls.Add(this.transmittersLabel);
             this.splitContainer1.Panel1.Controls.Add(this.EnvoyListBox);
             this.splitContainer1.Panel1.Controls.Add(this.ChannelListBox);
             // 
@@ -313,7 +313,7 @@ namespace TormeLio {
             this.fileToolStripMenuItem,
             this.setupToolStripMenuItem,
             this.viewToolStripMenuItem,
-            this.databaseToolStripMenuItem1,
+            this.databaseToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -331,7 +331,7 @@ namespace TormeLio {
             this.importToolStripMenuItem,
             this.exportToolStripMenuItem,
             this.toolStripSeparator8,
-            this.toolStripMenuItem1,
+            this.exportToExcelToolStripMenuItem,
             this.toolStripSeparator6,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
@@ -384,12 +384,12 @@ namespace TormeLio {
             this.toolStripSeparator8.Name = "toolStripSeparator8";
             this.toolStripSeparator8.Size = new System.Drawing.Size(185, 6);
             // 
-            // toolStripMenuItem1
+            // exportToExcelToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(188, 22);
-            this.toolStripMenuItem1.Text = "Export to Excel";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.exportToExcelToolStripMenuItem.Name = "exportToExcelToolStripMenuItem";
+            this.exportToExcelToolStripMenuItem.Size = new System.Drawing.Size(188, 22);
+            this.exportToExcelToolStripMenuItem.Text = "Export to Excel";
+            this.exportToExcelToolStripMenuItem.Click += new System.EventHandler(this.exportToExcelToolStripMenuItem_Click);
             // 
             // toolStripSeparator6
             // 
@@ -643,15 +643,15 @@ namespace TormeLio {
             this.openEventLogToolStripMenuItem.Text = "Open Event Log";
             this.openEventLogToolStripMenuItem.Click += new System.EventHandler(this.openEventLogToolStripMenuItem_Click);
             // 
-            // databaseToolStripMenuItem1
+            // databaseToolStripMenuItem
             // 
-            this.databaseToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.databaseToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.ConnToDBToolStripMenuItem,
             this.toolStripSeparator2,
             this.envoysToolStripMenuItem});
-            this.databaseToolStripMenuItem1.Name = "databaseToolStripMenuItem1";
-            this.databaseToolStripMenuItem1.Size = new System.Drawing.Size(65, 20);
-            this.databaseToolStripMenuItem1.Text = "Database";
+            this.databaseToolStripMenuItem.Name = "databaseToolStripMenuItem";
+            this.databaseToolStripMenuItem.Size = new System.Drawing.Size(65, 20);
+            this.databaseToolStripMenuItem.Text = "Database";
             // 
             // ConnToDBToolStripMenuItem
             // 
@@ -741,8 +741,8 @@ namespace TormeLio {
         private System.Windows.Forms.DataGridView ChannelDataGridView;
         private System.Windows.Forms.ListBox EnvoyListBox;
         private System.Windows.Forms.ListBox ChannelListBox;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label receiverDevicesLabel;
+        private System.Windows.Forms.Label transmittersLabel;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.Button ExcelBtn;
         private System.Windows.Forms.CheckBox IncludeAllDates;
@@ -781,7 +781,7 @@ namespace TormeLio {
         private System.Windows.Forms.ToolStripMenuItem hideControlsToolStripMenuItem;
         private System.Windows.Forms.Button RefreshButton;
         private System.Windows.Forms.ToolStripMenuItem selectDataFieldsToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem exportToExcelToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
@@ -793,7 +793,7 @@ namespace TormeLio {
         private System.Windows.Forms.ToolStripMenuItem IEHelpToolStripMenuItem;
         private System.Windows.Forms.HelpProvider helpProvider;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;
-        private System.Windows.Forms.ToolStripMenuItem databaseToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem databaseToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem ConnToDBToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
         private System.Windows.Forms.ToolStripMenuItem weatherlinkExportToolStripMenuItem;

@@ -457,13 +457,13 @@ namespace TormeLio {
             if (show) {
                 hideControlsToolStripMenuItem.Text = "Hide Controls";
                 splitContainer1.SplitterDistance = 150;
-                label2.Visible = true;
-                label3.Visible = true;
+                receiverDevicesLabel.Visible = true;
+                transmittersLabel.Visible = true;
             } else {
                 hideControlsToolStripMenuItem.Text = "Show Controls";
                 splitContainer1.SplitterDistance = 0;
-                label2.Visible = false;
-                label3.Visible = false;
+                receiverDevicesLabel.Visible = false;
+                transmittersLabel.Visible = false;
             }
         }
 
@@ -508,21 +508,21 @@ namespace TormeLio {
             int numDiagCols = diagDataCols.Length;
             int numRawCols = rawDataCols.Length;
 
-            int numUVICols = 0;
+            int numVueOnlyCols = 0;
             // Columns that exist only for Vue stations are counted once here, so every channel
             // type except CHTYPE_VUEISS can subtract them from its diagnostic columns.
             foreach (string col in DBComms.VueOnlyCols) {
                 if (diagDataCols.Contains(col)) {
-                    numUVICols++;
+                    numVueOnlyCols++;
                 }
             }
 
-            int numDoNotExistCols = 0;
+            int numVP2PlusOnlyCols = 0;
             // VP2Plus-only outside columns are counted so the plain VP2 and Vue ISS types can
             // subtract them.
             foreach (string col in DBComms.VP2PlusOnlyCols) {
                 if (outsideDataCols.Contains(col)) {
-                    numDoNotExistCols++;
+                    numVP2PlusOnlyCols++;
                 }
             }
 
@@ -541,17 +541,17 @@ namespace TormeLio {
                         case AppGlobals.ChannelTypes.CHTYPE_VP2ISSPLUS:
                             numCols += numOutsideCols;
                             numCols += numDiagCols;
-                            numCols -= numUVICols;
+                            numCols -= numVueOnlyCols;
                             break;
                         case AppGlobals.ChannelTypes.CHTYPE_VP2ISS:
                             numCols += numOutsideCols;
-                            numCols -= numDoNotExistCols;
+                            numCols -= numVP2PlusOnlyCols;
                             numCols += numDiagCols;
-                            numCols -= numUVICols;
+                            numCols -= numVueOnlyCols;
                             break;
                         case AppGlobals.ChannelTypes.CHTYPE_VUEISS:
                             numCols += numOutsideCols;
-                            numCols -= numDoNotExistCols;
+                            numCols -= numVP2PlusOnlyCols;
                             numCols += numDiagCols;
                             if (strIncludeVolCounts == "1") {
                                 foreach (string col in DBComms.VueOnlyCols) {
@@ -565,22 +565,22 @@ namespace TormeLio {
                         case AppGlobals.ChannelTypes.CHTYPE_TEMPHUM:
                             numCols += numTempHumCols;
                             numCols += numDiagCols;
-                            numCols -= numUVICols;
+                            numCols -= numVueOnlyCols;
                             break;
                         case AppGlobals.ChannelTypes.CHTYPE_WIND:
                             numCols += numWindCols;
                             numCols += numDiagCols;
-                            numCols -= numUVICols;
+                            numCols -= numVueOnlyCols;
                             break;
                         case AppGlobals.ChannelTypes.CHTYPE_RAIN:
                             numCols += numRainCols;
                             numCols += numDiagCols;
-                            numCols -= numUVICols;
+                            numCols -= numVueOnlyCols;
                             break;
                         case AppGlobals.ChannelTypes.CHTYPE_LEAFSOIL:
                             numCols += numLeafSoilCols;
                             numCols += numDiagCols;
-                            numCols -= numUVICols;
+                            numCols -= numVueOnlyCols;
                             break;
                         case AppGlobals.ChannelTypes.CHTYPE_LEAFSOILRAW:
                         case AppGlobals.ChannelTypes.CHTYPE_VP2ISSRAW:
@@ -599,7 +599,7 @@ namespace TormeLio {
                                 }
                             }
                             numCols += numDiagCols;
-                            numCols -= numUVICols;
+                            numCols -= numVueOnlyCols;
                             break;
                     }
                 }
@@ -695,7 +695,7 @@ namespace TormeLio {
             bool willCheckLimit2 = true;
 
             string channelTableName = string.Empty;
-            string nowhere = string.Empty;
+            string selCols = string.Empty;
             string select = string.Empty;
             string dateRange = string.Empty;
             string where = string.Empty;
@@ -752,10 +752,10 @@ namespace TormeLio {
                             where = where + " AND " + dateRange;
                         }
 
-                        nowhere = dbComms.FormatSelectedColumns(dbTable, channelIndex, channelType);
-                        if (nowhere != string.Empty) {
+                        selCols = dbComms.FormatSelectedColumns(dbTable, channelIndex, channelType);
+                        if (selCols != string.Empty) {
                             this.query = select;
-                            query += ", " + nowhere;
+                            query += ", " + selCols;
                             query += " FROM " + channelTableName;
                             query += where;
                             query += orderBy;
@@ -788,10 +788,10 @@ namespace TormeLio {
                         // with the same WHERE, even when that channel's own column list was empty.
                         dbTable = DBTable.TBL_DIAGNOSTICDATA;
                         channelTableName = dbComms.GetTableName(DBTable.TBL_DIAGNOSTICDATA);
-                        nowhere = dbComms.FormatSelectedColumns(dbTable, channelIndex, channelType);
-                        if (nowhere != string.Empty) {
+                        selCols = dbComms.FormatSelectedColumns(dbTable, channelIndex, channelType);
+                        if (selCols != string.Empty) {
                             this.query = select;
-                            query += ", " + nowhere;
+                            query += ", " + selCols;
                             query += " FROM " + channelTableName;
                             query += where;
                             query += orderBy;
@@ -1413,20 +1413,20 @@ namespace TormeLio {
 
                 // The culture's list separator is used in place of a comma, so the file opens in
                 // columns under locales whose separator is a semicolon.
-                string listSeperator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+                string listSeparator = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 
                 // The extra header cell is added only when the date format contains a comma. The
                 // comma then becomes a separator in every row (see below), so the header needs a
                 // matching column.
                 if (ChannelDataGridView.Rows[0].Cells["RecDate"].FormattedValue.ToString().Contains(",")) {
-                    s = s + "Day of the Week " + listSeperator;
+                    s = s + "Day of the Week " + listSeparator;
                 }
 
-                s = s + "Date Time " + listSeperator;
+                s = s + "Date Time " + listSeparator;
                 for (int i = 3; i < columns ; i++) {
                     s = s + ChannelDataGridView.Columns[i].HeaderText.Replace("\n", " ");
                     if (i < columns - 1) {
-                        s = s + listSeperator;
+                        s = s + listSeparator;
                     }
                 }
                 myFile.Write(s);
@@ -1434,17 +1434,17 @@ namespace TormeLio {
 
                 for (int i = 0; i < rows; i++) {
                     DataGridViewRow dataRow = ChannelDataGridView.Rows[i];
-                    s = dataRow.Cells[1].FormattedValue + " " + dataRow.Cells[2].FormattedValue + listSeperator;
+                    s = dataRow.Cells[1].FormattedValue + " " + dataRow.Cells[2].FormattedValue + listSeparator;
                     // Only the date and time part is rewritten. A comma inside a date such as
                     // "Mon, ..." turns into a column break.
-                    s = s.Replace(",", listSeperator);
+                    s = s.Replace(",", listSeparator);
                     for (int j = 3; j < columns; j++) {
                         // Placeholder cells are written as empty fields, not "----".
                         if (dataRow.Cells[j].FormattedValue.ToString() != "----") {
                             s += dataRow.Cells[j].FormattedValue;
                         }
                         if (j < columns - 1) {
-                            s = s + listSeperator;
+                            s = s + listSeparator;
                         }
                     }
                     myFile.Write(s);
@@ -1561,8 +1561,8 @@ namespace TormeLio {
                         dbResult = dbComms.ExecuteSQLStmt(query, false, false);
 
                         if (dbResult != DBResult.DB_SUCCESS) {
-                            string txName = string.Format("Delete records of {0} failed.", AppGlobals.ChnTypesDictionary[channelType]);
-                            MessageBox.Show(txName, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            string msg = string.Format("Delete records of {0} failed.", AppGlobals.ChnTypesDictionary[channelType]);
+                            MessageBox.Show(msg, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
 
                         // ISS data has matching rows in the diagnostic table, and these are
@@ -2337,7 +2337,7 @@ namespace TormeLio {
 
         }
 
-        private void weaToolStripMenuItem_Click(object sender, EventArgs e) {
+        private void weatherlinkExportWithPortToolStripMenuItem_Click(object sender, EventArgs e) {
             
             if (OpenComPort()) {
                 WLExport form = new WLExport();
@@ -2374,7 +2374,7 @@ namespace TormeLio {
 
         #region File Menu
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e) {
+        private void exportToExcelToolStripMenuItem_Click(object sender, EventArgs e) {
 
             ExcelBtn_Click(sender, e);
         }
@@ -2421,7 +2421,7 @@ namespace TormeLio {
 
         #endregion
 
-        #region Diag Menu
+        #region View Menu
 
         private void currentReadingsToolStripMenuItem_Click(object sender, EventArgs e) {
 

@@ -3,8 +3,8 @@ namespace TormeLio
     partial class CHStatus
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Timer timer1;
-        private System.Windows.Forms.RichTextBox textBox1;
+        private System.Windows.Forms.Timer refreshTimer;
+        private System.Windows.Forms.RichTextBox readingsBox;
 
         protected override void Dispose(bool disposing)
         {
@@ -17,16 +17,16 @@ namespace TormeLio
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CHStatus));
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.textBox1 = new System.Windows.Forms.RichTextBox();
+            this.refreshTimer = new System.Windows.Forms.Timer(this.components);
+            this.readingsBox = new System.Windows.Forms.RichTextBox();
             this.SuspendLayout();
-            this.timer1.Interval = 10000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
-            this.textBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.textBox1.Font = new System.Drawing.Font("Courier New", 11.25F);
-            this.textBox1.ReadOnly = true;
+            this.refreshTimer.Interval = 10000;
+            this.refreshTimer.Tick += new System.EventHandler(this.refreshTimer_Tick);
+            this.readingsBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.readingsBox.Font = new System.Drawing.Font("Courier New", 11.25F);
+            this.readingsBox.ReadOnly = true;
             this.ClientSize = new System.Drawing.Size(464, 505);
-            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.readingsBox);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "CHStatus";
             this.Text = "Transmitter Status";

@@ -26,9 +26,9 @@ namespace TormeLio
         private void ShowStatus()
         {
             // Mono throws in Clear() while the box holds a selection.
-            textBox1.Select(0, 0);
-            textBox1.Clear();
-            textBox1.AppendText(string.Format("       Transmitter Status at {0}\r\n\r\n", Units.GetTimeStr(DateTime.Now, Units.timeFormat, true)));
+            readingsBox.Select(0, 0);
+            readingsBox.Clear();
+            readingsBox.AppendText(string.Format("       Transmitter Status at {0}\r\n\r\n", Units.GetTimeStr(DateTime.Now, Units.timeFormat, true)));
             for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
             {
                 if ((setupBlock[i] & 0x0F) == (int)AppGlobals.ChannelTypes.CHTYPE_OFF)
@@ -36,7 +36,7 @@ namespace TormeLio
                 byte[] status = sC.GetChannelStatus((byte)i);
                 string name;
                 channelNames.TryGetValue(i, out name);
-                textBox1.AppendText(string.Format("  TX {0}: {1}\r\n", i + 1, name));
+                readingsBox.AppendText(string.Format("  TX {0}: {1}\r\n", i + 1, name));
                 short packets = BitConverter.ToInt16(status, 0);
                 AddLine("Packets Received:", packets < 0 ? Units.dashStr : packets.ToString());
                 AddLine("Super Cap:", Units.GetVoltageStr(BitConverter.ToInt16(status, 2)) + " V");
@@ -48,13 +48,13 @@ namespace TormeLio
                 AddLine("Radio AFC:", (sbyte)status[13] == -128 ? Units.dashStr : ((sbyte)status[13]).ToString());
                 AddLine("Radio Resynchs:", status[14].ToString());
                 AddLine("Status:", Units.GetTXStatusStr(status[15]));
-                textBox1.AppendText("\r\n");
+                readingsBox.AppendText("\r\n");
             }
         }
 
         private void AddLine(string label, string value)
         {
-            textBox1.AppendText(string.Format("{0,23} {1}\r\n", label, value));
+            readingsBox.AppendText(string.Format("{0,23} {1}\r\n", label, value));
         }
 
         private void CHStatus_Load(object sender, EventArgs e)
@@ -69,7 +69,7 @@ namespace TormeLio
                     channelNames[rec.channelIndex] = rec.channelName;
                 ShowStatus();
                 sC.comPort.Close();
-                timer1.Start();
+                refreshTimer.Start();
             }
             catch (Exception ex)
             {
@@ -79,7 +79,7 @@ namespace TormeLio
             }
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void refreshTimer_Tick(object sender, EventArgs e)
         {
             try
             {
@@ -94,14 +94,14 @@ namespace TormeLio
             catch (Exception ex)
             {
                 if (sC.comPort.IsOpen) sC.comPort.Close();
-                timer1.Stop();
+                refreshTimer.Stop();
                 MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
         private void CHStatus_FormClosing(object sender, FormClosingEventArgs e)
         {
-            timer1.Stop();
+            refreshTimer.Stop();
         }
     }
 }

@@ -23,12 +23,12 @@ namespace TormeLio
         private Dictionary<int,string> channelNames = new Dictionary<int,string>();
 
         private String         envoyName;
-        private StringCollection aC;
-        private AlarmBitStruct aS;
+        private StringCollection alarmNames;
+        private AlarmBitStruct alarmBits;
 
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.Timer timer1;
-        private System.Windows.Forms.RichTextBox textBox1;
+        private System.Windows.Forms.Timer refreshTimer;
+        private System.Windows.Forms.RichTextBox readingsBox;
 
         private const int EM_LINESCROLL = 182;
         private const int SB_VERT = 1;
@@ -48,7 +48,7 @@ namespace TormeLio
             InitializeComponent();
 
             sC = new StationComms(comPort);
-            aS = new AlarmBitStruct();
+            alarmBits = new AlarmBitStruct();
             // Double buffering and painting in WM_PAINT only cut flicker while the whole text is
             // redrawn every ten seconds.
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
@@ -68,16 +68,16 @@ namespace TormeLio
                 // The rain collector size from the setup block is needed to turn the raw click
                 // count into a rain amount, so the same count gives different amounts for
                 // different collectors.
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 50),
                         (RainCollectorSize)sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 52),
                         (RainCollectorSize)sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 58),
                         (RainCollectorSize)sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 41),
                         (RainCollectorSize)sC.RainCollectorSize(channel, setupBlock)), Units.GetRainRateStr()));
             }
@@ -93,28 +93,28 @@ namespace TormeLio
             {
                 byte[] loop2Buffer = sC.GetLoop2Buffer((byte)channel);
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 20)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
                     Units._32767isOut(BitConverter.ToInt16(loop2Buffer, 16))));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
                     Units.GetWindSpeedIntStr(BitConverter.ToInt16(loop2Buffer, 18)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 22)), Units.GetWindSpeedStr()));
                 // The gust direction is shown only when a gust was recorded; with no gust the
                 // direction is forced to the out-of-range marker rather than showing a stale
                 // value.
                 if(BitConverter.ToInt16(loop2Buffer, 22) > 0)
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(BitConverter.ToInt16(loop2Buffer, 24))));
                 }
                 else
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(-1)));
                 }
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 37)), Units.GetTempStr()));
             }
             catch (Exception ex)
@@ -130,44 +130,44 @@ namespace TormeLio
             {
                 byte[] loop2Buffer = sC.GetLoop2Buffer((byte)channel);
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 12)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
                     Units._255isOut(loop2Buffer[33]), Units.GetHumStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 20)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
                     Units._32767isOut(BitConverter.ToInt16(loop2Buffer, 16))));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
                     Units.GetWindSpeedIntStr(BitConverter.ToInt16(loop2Buffer, 18)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 22)), Units.GetWindSpeedStr()));
                 if(BitConverter.ToInt16(loop2Buffer, 22) > 0)
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(BitConverter.ToInt16(loop2Buffer, 24))));
                 }
                 else
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(-1)));
                 }
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 30)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 35)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 37)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 50),
                         (RainCollectorSize)sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 52),
                         (RainCollectorSize)sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 58),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 41),
                         (RainCollectorSize)sC.RainCollectorSize(channel, setupBlock)), Units.GetRainRateStr()));
             }
@@ -183,44 +183,44 @@ namespace TormeLio
             {
                 byte[] loop2Buffer = sC.GetLoop2Buffer((byte)channel);
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 12)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
                     Units._255isOut(loop2Buffer[33]), Units.GetHumStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 20)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
                     Units._32767isOut(BitConverter.ToInt16(loop2Buffer, 16))));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
                     Units.GetWindSpeedIntStr(BitConverter.ToInt16(loop2Buffer, 18)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 22)), Units.GetWindSpeedStr()));
                 if(BitConverter.ToInt16(loop2Buffer, 22) > 0)
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(BitConverter.ToInt16(loop2Buffer, 24))));
                 }
                 else
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(-1)));
                 }
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 30)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 35)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 37)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 50),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 52),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 58),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 41),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainRateStr()));
             }
@@ -236,14 +236,14 @@ namespace TormeLio
             {
                 byte[] loop2Buffer = sC.GetLoop2Buffer((byte)channel);
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 12)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
                     Units._255isOut(loop2Buffer[33]), Units.GetHumStr()));
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 30)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 35)), Units.GetTempStr()));
             }
             catch (Exception ex)
@@ -258,7 +258,7 @@ namespace TormeLio
             {
                 byte[] loop2Buffer = sC.GetLoop2Buffer((byte)channel);
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 12)), Units.GetTempStr()));
             }
             catch (Exception ex)
@@ -273,53 +273,53 @@ namespace TormeLio
             {
                 byte[] loop2Buffer = sC.GetLoop2Buffer((byte)channel);
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 12)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
                     Units._255isOut(loop2Buffer[33]), Units.GetHumStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 20)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
                     Units._32767isOut(BitConverter.ToInt16(loop2Buffer, 16))));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
                     Units.GetWindSpeedIntStr(BitConverter.ToInt16(loop2Buffer, 18)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 22)), Units.GetWindSpeedStr()));
                 if(BitConverter.ToInt16(loop2Buffer, 22) > 0)
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(BitConverter.ToInt16(loop2Buffer, 24))));
                 }
                 else
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(-1)));
                 }
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 30)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 35)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "THSWI:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "THSWI:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 39)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 37)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 50),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 52),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 58),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 41),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainRateStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} index\r\n", "UV:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} index\r\n", "UV:",
                     Units.GetUVIndexStr(loop2Buffer[43])));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} W/m^2\r\n", "Solar Rad:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} W/m^2\r\n", "Solar Rad:",
                     Units._32767isOut(BitConverter.ToInt16(loop2Buffer, 44))));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "ET:", Units.GetETStr(BitConverter.ToInt16(loop2Buffer, 56)), Units.GetRainStr()));
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "ET:", Units.GetETStr(BitConverter.ToInt16(loop2Buffer, 56)), Units.GetRainStr()));
             }
             catch (Exception ex)
             {
@@ -333,70 +333,70 @@ namespace TormeLio
             {
                 byte[] loop2Buffer = sC.GetLoop2Buffer((byte)channel);
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Temperature:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 12)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Outside Humidity:", 
                     Units._255isOut(loop2Buffer[33]), Units.GetHumStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 20)), Units.GetWindSpeedStr()));
                 // This raw view prints the direction word unconverted, so an out-of-range marker
                 // shows as its number rather than as dashes.
-                textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir:", 
                     BitConverter.ToInt16(loop2Buffer, 16)));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Speed 10 min:", 
                     Units.GetWindSpeedIntStr(BitConverter.ToInt16(loop2Buffer, 18)), Units.GetWindSpeedStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Gust 10 min:", 
                     Units.GetWindSpeedStr(BitConverter.ToInt16(loop2Buffer, 22)), Units.GetWindSpeedStr()));
                 if(BitConverter.ToInt16(loop2Buffer, 22) > 0)
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(BitConverter.ToInt16(loop2Buffer, 24))));
                 }
                 else
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} °\r\n", "Wind Dir of Gust:", 
                         Units.MinusOneIsOut(-1)));
                 }
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Dew Point:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 30)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Heat Index:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 35)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Wind Chill:",
                     Units.GetWholeTempStr(BitConverter.ToInt16(loop2Buffer, 37)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Daily Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 50),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 15 min of Rain:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 52),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Last 24 hr of Rain:",
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 58),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Rain Rate:", 
                     Units.GetRainStr(BitConverter.ToInt16(loop2Buffer, 41),
                         (RainCollectorSize) sC.RainCollectorSize(channel, setupBlock)), Units.GetRainRateStr()));
                 // A raw reading of 32767 means no value and is printed as dashes instead of being
                 // converted to volts.
                 if (BitConverter.ToInt16(loop2Buffer, 44) == 32767)
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} V\r\n", "Solar Rad Input:",
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} V\r\n", "Solar Rad Input:",
                         "----"));
                 }
                 else
                 {
                     // The raw count is scaled to a 0-3 V range over 4095 steps, e.g. 2048 gives 3
                     // * 2048 / 4095 = 1.500 V.
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} V\r\n", "Solar Rad Input:",
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} V\r\n", "Solar Rad Input:",
                         (3.0 * (BitConverter.ToInt16(loop2Buffer, 44) / 4095.0)).ToString("F3")));
                 }
                 if (BitConverter.ToInt16(loop2Buffer, 46) == 32767)
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} V\r\n", "UV Input:",
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} V\r\n", "UV Input:",
                         "----"));
                 }
                 else
                 {
-                    textBox1.AppendText(String.Format("{0,23} {1, 6} V\r\n", "UV Input:",
+                    readingsBox.AppendText(String.Format("{0,23} {1, 6} V\r\n", "UV Input:",
                         (3.0 * (BitConverter.ToInt16(loop2Buffer, 46) / 4095.0)).ToString("F3")));
                 }
             }
@@ -414,12 +414,12 @@ namespace TormeLio
         {
             if (inputValue == 32767)
             {
-                textBox1.AppendText(String.Format("{0,23} {1, 6} V\r\n", label,
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} V\r\n", label,
                     "----"));
             }
             else
             {
-                textBox1.AppendText(String.Format("{0,23} {1, 6} V\r\n", label,
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} V\r\n", label,
                     (3.0 * (inputValue / 4095.0)).ToString("F3")));
             }
         }
@@ -435,7 +435,7 @@ namespace TormeLio
                 AddInputText("Leaf 1 Input:", BitConverter.ToInt16(loop2Buffer, 14));
                 AddInputText("Leaf 2 Input:", BitConverter.ToInt16(loop2Buffer, 16));
                 // The blank line separates the leaf inputs from the soil inputs.
-                textBox1.AppendText("\r\n");
+                readingsBox.AppendText("\r\n");
                 AddInputText("Soil Temp 1 Input:", BitConverter.ToInt16(loop2Buffer, 6));
                 AddInputText("Soil Temp 2 Input:", BitConverter.ToInt16(loop2Buffer, 8));
                 AddInputText("Soil Temp 3 Input:", BitConverter.ToInt16(loop2Buffer, 10));
@@ -453,25 +453,25 @@ namespace TormeLio
             {
                 byte[] loop2Buffer = sC.GetLeafChannelData((byte)channel);
 
-                textBox1.AppendText(String.Format("{0,23} {1, 6}\r\n", "Leaf 1:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6}\r\n", "Leaf 1:", 
                     Units._255isOut(loop2Buffer[0])));
-                textBox1.AppendText(String.Format("{0,23} {1, 6}\r\n", "Leaf 2:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6}\r\n", "Leaf 2:", 
                     Units._255isOut(loop2Buffer[1])));
-                textBox1.AppendText(String.Format("{0,23} {1, 6}\r\n", "Soil Moist 1:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6}\r\n", "Soil Moist 1:", 
                     Units._255isOut(loop2Buffer[2])));
-                textBox1.AppendText(String.Format("{0,23} {1, 6}\r\n", "Soil Moist 2:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6}\r\n", "Soil Moist 2:", 
                     Units._255isOut(loop2Buffer[3])));
-                textBox1.AppendText(String.Format("{0,23} {1, 6}\r\n", "Soil Moist 3:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6}\r\n", "Soil Moist 3:", 
                     Units._255isOut(loop2Buffer[4])));
-                textBox1.AppendText(String.Format("{0,23} {1, 6}\r\n", "Soil Moist 4:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6}\r\n", "Soil Moist 4:", 
                     Units._255isOut(loop2Buffer[5])));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Soil Temp 1:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Soil Temp 1:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 6)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Soil Temp 2:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Soil Temp 2:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 8)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Soil Temp 3:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Soil Temp 3:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 10)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Soil Temp 4:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Soil Temp 4:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 12)), Units.GetTempStr()));
             }
             catch (Exception ex)
@@ -490,19 +490,19 @@ namespace TormeLio
 
                 // Color and font set before AppendText apply to the text appended next, so each
                 // heading sets them, writes, and then restores black text in the starting font.
-                textBox1.SelectionColor = Color.Blue;
-                textBox1.AppendText("  ");
-                textBox1.SelectionFont = underlineFont;
+                readingsBox.SelectionColor = Color.Blue;
+                readingsBox.AppendText("  ");
+                readingsBox.SelectionFont = underlineFont;
                 // The heading is padded so the underline spans a fixed width regardless of the
                 // title length.
-                textBox1.AppendText(String.Format("{0}\r\n", "Inside Data".PadRight(45)));
-                textBox1.SelectionFont = startFont;
-                textBox1.SelectionColor = Color.Black;
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Inside Temperature:", 
+                readingsBox.AppendText(String.Format("{0}\r\n", "Inside Data".PadRight(45)));
+                readingsBox.SelectionFont = startFont;
+                readingsBox.SelectionColor = Color.Black;
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Inside Temperature:", 
                     Units.GetTemperatureStr(BitConverter.ToInt16(loop2Buffer, 9)), Units.GetTempStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Bar:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6} {2}\r\n", "Bar:", 
                     Units.GetBarStr(BitConverter.ToInt16(loop2Buffer, 7)), Units.GetBarStr()));
-                textBox1.AppendText(String.Format("{0,23} {1, 6}\r\n", "Inside Humidity:", 
+                readingsBox.AppendText(String.Format("{0,23} {1, 6}\r\n", "Inside Humidity:", 
                     Units._255isOut(loop2Buffer[11])));
             }
             catch (Exception ex)
@@ -517,58 +517,58 @@ namespace TormeLio
         /// </summary>
         private void ShowAlarms(int i)
         {
-            this.textBox1.SelectionColor = Color.Red;
-            textBox1.AppendText("  ");
-            this.textBox1.SelectionFont = underlineFont;
-            this.textBox1.AppendText(String.Format("          Alarms for Transmitter {0}   \r\n", i + 1));
-            this.textBox1.SelectionFont = this.startFont;
-            this.textBox1.SelectionColor = Color.Black;
+            this.readingsBox.SelectionColor = Color.Red;
+            readingsBox.AppendText("  ");
+            this.readingsBox.SelectionFont = underlineFont;
+            this.readingsBox.AppendText(String.Format("          Alarms for Transmitter {0}   \r\n", i + 1));
+            this.readingsBox.SelectionFont = this.startFont;
+            this.readingsBox.SelectionColor = Color.Black;
             // The one shared collection is cleared before each fill so alarms from an earlier
             // section are not repeated.
-            aC.Clear();
-            aS.GetAlarms(i, aC);
-            foreach(String s in aC)
+            alarmNames.Clear();
+            alarmBits.GetAlarms(i, alarmNames);
+            foreach(String s in alarmNames)
             {
-                this.textBox1.AppendText(String.Format("             {0}\r\n", s));
+                this.readingsBox.AppendText(String.Format("             {0}\r\n", s));
             }
-            textBox1.AppendText("\r\n");
+            readingsBox.AppendText("\r\n");
         }
 
         private void ShowInsideAlarms()
         {
-            this.textBox1.SelectionColor = Color.Red;
-            this.textBox1.AppendText("  ");
-            this.textBox1.SelectionFont = this.underlineFont;
-            this.textBox1.AppendText(String.Format("        Alarms for Inside Data  \r\n"));
-            this.textBox1.SelectionFont = this.startFont;
-            this.textBox1.SelectionColor = Color.Black;
-            this.aC.Clear();
-            aS.GetInsideAlarms(aC);
-            foreach(String s in aC)
+            this.readingsBox.SelectionColor = Color.Red;
+            this.readingsBox.AppendText("  ");
+            this.readingsBox.SelectionFont = this.underlineFont;
+            this.readingsBox.AppendText(String.Format("        Alarms for Inside Data  \r\n"));
+            this.readingsBox.SelectionFont = this.startFont;
+            this.readingsBox.SelectionColor = Color.Black;
+            this.alarmNames.Clear();
+            alarmBits.GetInsideAlarms(alarmNames);
+            foreach(String s in alarmNames)
             {
-                this.textBox1.AppendText(String.Format("            {0}\r\n", s));
+                this.readingsBox.AppendText(String.Format("            {0}\r\n", s));
             }
         }
 
         private void ShowChannelData()
         {
-            textBox1.AppendText(String.Format("       Current Conditions for {0}\r\n\r\n", envoyName));
-            textBox1.AppendText(String.Format("{0,23} {1} \r\n", "Date:", 
+            readingsBox.AppendText(String.Format("       Current Conditions for {0}\r\n\r\n", envoyName));
+            readingsBox.AppendText(String.Format("{0,23} {1} \r\n", "Date:", 
                 Units.GetDateStr(DateTime.Now, Units.dateFormat, true)));
-            textBox1.AppendText(String.Format("{0,23} {1} \r\n\r\n", "Last Reading:", 
+            readingsBox.AppendText(String.Format("{0,23} {1} \r\n\r\n", "Last Reading:", 
                 Units.GetTimeStr(DateTime.Now, Units.timeFormat, true)));
 
             // Alarm bits are fetched once per refresh before any section is drawn, so every
             // section tests the same snapshot.
-            sC.GetAlarmBits(ref aS);
+            sC.GetAlarmBits(ref alarmBits);
 
             ShowInsideData();
-            textBox1.AppendText("\r\n");
-            if (aS.HaveInsideAlarm())
+            readingsBox.AppendText("\r\n");
+            if (alarmBits.HaveInsideAlarm())
             {
                 ShowInsideAlarms();
             }
-            textBox1.AppendText("\r\n");
+            readingsBox.AppendText("\r\n");
             // Exactly eight transmitter slots are read, matching the eight setup bytes masked at
             // load.
             for (int i=0; i < AppGlobals.MAX_CHANNELS; i++)
@@ -583,12 +583,12 @@ namespace TormeLio
                     // Names are padded to 34 characters so the underline in the heading runs the
                     // same width for every transmitter; longer names are left as they are.
                     if (chName.Length < 34) chName = chName.PadRight(34);
-                    this.textBox1.SelectionColor = Color.Blue;
-                    textBox1.AppendText("  ");
-                    this.textBox1.SelectionFont = this.underlineFont;
-                    this.textBox1.AppendText(String.Format("TX {0}: {1}\r\n", i+1, chName));
-                    this.textBox1.SelectionFont = this.startFont;
-                    this.textBox1.SelectionColor = Color.Black;
+                    this.readingsBox.SelectionColor = Color.Blue;
+                    readingsBox.AppendText("  ");
+                    this.readingsBox.SelectionFont = this.underlineFont;
+                    this.readingsBox.AppendText(String.Format("TX {0}: {1}\r\n", i+1, chName));
+                    this.readingsBox.SelectionFont = this.startFont;
+                    this.readingsBox.SelectionColor = Color.Black;
                 
                     switch((AppGlobals.ChannelTypes)setupBlock[i])
                     {
@@ -607,9 +607,9 @@ namespace TormeLio
                         // An unrecognised channel type is shown with the fullest sensor layout.
                         default                                     :ShowVP2PlusData(i);   break;
                     }
-                    textBox1.AppendText("\r\n");
+                    readingsBox.AppendText("\r\n");
 
-                    if (aS.HaveAlarm(i))
+                    if (alarmBits.HaveAlarm(i))
                     {
                         ShowAlarms(i);
                     }
@@ -620,9 +620,9 @@ namespace TormeLio
         private void CurrentReadings_Load(object sender, System.EventArgs e)
         {
             CenterToScreen();
-            this.aC = new System.Collections.Specialized.StringCollection();
+            this.alarmNames = new System.Collections.Specialized.StringCollection();
 
-            DBComms dbObj = new DBComms();
+            DBComms dbComms = new DBComms();
             ReceiverRec rr = new ReceiverRec();
             ChannelRec cr = new ChannelRec();
 
@@ -630,7 +630,7 @@ namespace TormeLio
             underlineFont = new System.Drawing.Font("Courier New", 11F,
                                                    System.Drawing.FontStyle.Underline);
             // The box's starting font is kept so each underlined heading can switch back to it.
-            startFont = textBox1.SelectionFont;
+            startFont = readingsBox.SelectionFont;
             try
             {
                 setupBlock = sC.ReadSetup();
@@ -641,12 +641,12 @@ namespace TormeLio
                 int id = sC.ReadEnvoyID(setupBlock);
                 // If the receiver is not found the heading keeps envoyName unset and shows an
                 // empty name.
-                if (dbObj.GetReceiver(id, ref rr) == DBResult.DB_SUCCESS)
+                if (dbComms.GetReceiver(id, ref rr) == DBResult.DB_SUCCESS)
                 {
                     this.envoyName = rr.receiverName;
                 }
                 ArrayList channels = new ArrayList();
-                dbObj.GetChannels(id, ref channels);
+                dbComms.GetChannels(id, ref channels);
                 for (int i = 0; i < channels.Count; i++)
                 {
                     cr = (ChannelRec)channels[i];
@@ -660,7 +660,7 @@ namespace TormeLio
                 // The port is closed before the timer starts because the tick only polls when it
                 // finds the port closed.
                 sC.comPort.Close();
-                timer1.Start();
+                refreshTimer.Start();
             }
             catch (Exception ex)
             {
@@ -672,7 +672,7 @@ namespace TormeLio
             }
         }
 
-        private void timer1_Tick(object sender, System.EventArgs e)
+        private void refreshTimer_Tick(object sender, System.EventArgs e)
         {
             int pos = 0;
             int posAfter = 0;
@@ -684,26 +684,26 @@ namespace TormeLio
                 {
                     // The box is hidden while it is cleared and rebuilt so the user does not see
                     // it jump to the top and back.
-                    textBox1.Visible = false;
-                    pos = GetScrollPos(textBox1.Handle, SB_VERT);
+                    readingsBox.Visible = false;
+                    pos = GetScrollPos(readingsBox.Handle, SB_VERT);
                     // Mono throws in Clear() while the box holds a selection.
-                    textBox1.Select(0, 0);
-                    textBox1.Clear();
+                    readingsBox.Select(0, 0);
+                    readingsBox.Clear();
                     // The port is opened only for the length of one poll and closed again right
                     // after, so it is free between ticks.
                     sC.comPort.Open();
                     ShowChannelData();
                     sC.comPort.Close();
-                    posAfter = GetScrollPos(textBox1.Handle, SB_VERT);
+                    posAfter = GetScrollPos(readingsBox.Handle, SB_VERT);
 
                     // Setting the thumb alone does not move the text, so the EM_LINESCROLL message
                     // below is still needed to scroll the content itself.
-                    SetScrollPos(textBox1.Handle, SB_VERT, pos, true);
+                    SetScrollPos(readingsBox.Handle, SB_VERT, pos, true);
                     // The saved position and the post-redraw position are both in scroll-bar
                     // units; scrolling by their difference returns the view to where the user left
                     // it, e.g. saved 40 and reset to 0 scrolls down 40.
-                    SendMessage(textBox1.Handle, EM_LINESCROLL, 0, pos - posAfter);
-                    textBox1.Visible = true;
+                    SendMessage(readingsBox.Handle, EM_LINESCROLL, 0, pos - posAfter);
+                    readingsBox.Visible = true;
                 }
             }
             catch (Exception ex)
@@ -711,8 +711,8 @@ namespace TormeLio
                 // On any failure the port is released and polling stops for good; the window stays
                 // open with the box shown again.
                 if (sC.comPort.IsOpen) sC.comPort.Close();
-                textBox1.Visible = true;
-                timer1.Stop();
+                readingsBox.Visible = true;
+                refreshTimer.Stop();
                 MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -721,10 +721,10 @@ namespace TormeLio
         {
             // The timer is stopped on close so a pending tick does not touch the port or the box
             // after the form goes away.
-            timer1.Stop();
+            refreshTimer.Stop();
         }
 
-        private void textBox1_MouseDown(object sender, MouseEventArgs e)
+        private void readingsBox_MouseDown(object sender, MouseEventArgs e)
         {
         }
 
@@ -754,31 +754,31 @@ namespace TormeLio
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CurrentReadings));
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.textBox1 = new System.Windows.Forms.RichTextBox();
+            this.refreshTimer = new System.Windows.Forms.Timer(this.components);
+            this.readingsBox = new System.Windows.Forms.RichTextBox();
             this.SuspendLayout();
             // 
-            // timer1
+            // refreshTimer
             // 
-            this.timer1.Interval = 10000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            this.refreshTimer.Interval = 10000;
+            this.refreshTimer.Tick += new System.EventHandler(this.refreshTimer_Tick);
             // 
-            // textBox1
+            // readingsBox
             // 
-            this.textBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.textBox1.Font = new System.Drawing.Font("Courier New", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.textBox1.Location = new System.Drawing.Point(0, 0);
-            this.textBox1.Name = "textBox1";
-            this.textBox1.Size = new System.Drawing.Size(464, 505);
-            this.textBox1.TabIndex = 0;
-            this.textBox1.Text = "";
+            this.readingsBox.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.readingsBox.Font = new System.Drawing.Font("Courier New", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.readingsBox.Location = new System.Drawing.Point(0, 0);
+            this.readingsBox.Name = "readingsBox";
+            this.readingsBox.Size = new System.Drawing.Size(464, 505);
+            this.readingsBox.TabIndex = 0;
+            this.readingsBox.Text = "";
             // 
             // CurrentReadings
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(464, 505);
-            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.readingsBox);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "CurrentReadings";
             this.Text = "Current Readings";

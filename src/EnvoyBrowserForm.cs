@@ -20,7 +20,7 @@ namespace TormeLio
         private string channelTableName;
         private string query;
         private string selectedEnvoyID = "0";
-        private int strColWidth = 200;
+        private int textColWidth = 200;
         private bool needReload = false;
 
         public EnvoyBrowserForm()
@@ -144,9 +144,9 @@ namespace TormeLio
             EnvoyGridView.Columns["Settings"].Visible = false;
             EnvoyGridView.Columns["HWRev"].Visible = false;
             EnvoyGridView.Columns["BWRev"].Visible = false;
-            EnvoyGridView.Columns["ReceiverName"].Width = strColWidth;
-            EnvoyGridView.Columns["ReceiverLoc"].Width = strColWidth;
-            EnvoyGridView.Columns["TimeZone"].Width = strColWidth;
+            EnvoyGridView.Columns["ReceiverName"].Width = textColWidth;
+            EnvoyGridView.Columns["ReceiverLoc"].Width = textColWidth;
+            EnvoyGridView.Columns["TimeZone"].Width = textColWidth;
 
             // Called after the receiver grid is bound and configured so the channel grid shows the
             // first selected receiver when the form opens.
@@ -314,8 +314,8 @@ namespace TormeLio
                 ChannelGridView.Columns["ChannelName"].Frozen = true;
                 ChannelGridView.Columns["ReceiverRecID"].Visible = false;
                 ChannelGridView.Columns["Settings"].Visible = false;
-                ChannelGridView.Columns["ChannelName"].Width = strColWidth;
-                ChannelGridView.Columns["ChannelType"].Width = strColWidth;
+                ChannelGridView.Columns["ChannelName"].Width = textColWidth;
+                ChannelGridView.Columns["ChannelType"].Width = textColWidth;
             }
         }
 

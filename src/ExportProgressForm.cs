@@ -178,7 +178,7 @@ namespace TormeLio
         /// Counts every attempted table, successful or not, and marks the export as failed on any
         /// database error.
         /// </summary>
-        private bool UpdateTablesProccessed(DBResult result)
+        private bool UpdateTablesProcessed(DBResult result)
         {
             bool bOK = false;
 
@@ -224,14 +224,14 @@ namespace TormeLio
             
             selectStatement = String.Format("SELECT * FROM {0} WHERE ReceiverRecID = {1}", tableName, receiverID);
             dbResult = dbComms.LoadTable(dataSet, tableName, selectStatement);
-            if (!UpdateTablesProccessed(dbResult))
+            if (!UpdateTablesProcessed(dbResult))
                 return;
 
             // Query Channel table
             tableName = dbComms.GetTableName(DBTable.TBL_CHANNELS);
             selectStatement = String.Format("SELECT * FROM {0} WHERE ReceiverRecID = {1}", tableName, receiverID);
             dbResult = dbComms.LoadTable(dataSet, tableName, selectStatement);
-            if (!UpdateTablesProccessed(dbResult))
+            if (!UpdateTablesProcessed(dbResult))
                 return;
             
             // Query Data tables from selected data types
@@ -287,7 +287,7 @@ namespace TormeLio
                         selectStatement = String.Format("SELECT * FROM {0} WHERE ReceiverRecID = {1} AND {2}",
                             tableName, receiverID, timeClause);
                     dbResult = dbComms.LoadTable(dataSet, tableName, selectStatement);
-                    if (!UpdateTablesProccessed(dbResult))
+                    if (!UpdateTablesProcessed(dbResult))
                         return;
                 }
             }

@@ -571,18 +571,18 @@ namespace TormeLio
 		private	bool RowContainsEmptyCell( int rowIndex )
 		{
 			// Only a null Value counts as empty.
-			bool containsEmetyCell = false;
+			bool containsEmptyCell = false;
 			foreach ( DataGridViewCell cell in this.rawDataMappingGrid.Rows[rowIndex].Cells )
 			{
 				if ( cell.Value == null )
 				{
-					containsEmetyCell = true;
+					containsEmptyCell = true;
 						
 					break;
 				}
 			}
 
-			return containsEmetyCell;
+			return containsEmptyCell;
 		}
 
 		private	bool RowContainsFilledCell( int rowIndex )

@@ -97,8 +97,8 @@ namespace TormeLio
         }
         private void Set_Click(object sender, EventArgs e)
         {
-            int chIndex;
-            byte chIndexMask;
+            int collectorSize;
+            byte sizeMask;
             ArrayList channelRecs = new ArrayList();
 
             for (int i = 0; i < AppGlobals.MAX_CHANNELS; i++)
@@ -109,40 +109,40 @@ namespace TormeLio
                     continue;
                 if (rainCalComboBox[i].Enabled)
                 {
-                    chIndex = rainCalComboBox[i].SelectedIndex;
+                    collectorSize = rainCalComboBox[i].SelectedIndex;
 
                     ChannelRec rec = new ChannelRec();
                     rec.receiverRecID = receiverID;
                     rec.channelIndex = (byte)i;
-                    rec.rainCollectorType = (byte)chIndex;
+                    rec.rainCollectorType = (byte)collectorSize;
                     rec.rainCollectorInc = (float)Units.GetDefaultRainCollectorInc(rec.rainCollectorType);
 
            
                     channelRecs.Add(rec);
                 }
                 else
-                    chIndex = 0;
+                    collectorSize = 0;
 
                 // Bytes 13 and 14 hold two bits per channel, lowest bits first: channels 1-4 go in
                 // byte 13 and channels 5-8 in byte 14. For example, with i = 5 and size 2, the
                 // mask 0x0C is inverted to 0xF3, which clears bits 2-3 of byte 14, then 2 << 2 =
                 // 0x08 sets them.
-                chIndexMask = 0x03;
+                sizeMask = 0x03;
                 if (i < 4)
                 {
-                    chIndexMask <<= (i * 2);
-                    chIndexMask = (byte)~chIndexMask;
+                    sizeMask <<= (i * 2);
+                    sizeMask = (byte)~sizeMask;
 
-                    setupBlock[13] &= chIndexMask;
-                    setupBlock[13] |= (byte)(chIndex << (i * 2));
+                    setupBlock[13] &= sizeMask;
+                    setupBlock[13] |= (byte)(collectorSize << (i * 2));
                 }
                 else
                 {
-                    chIndexMask <<= ((i - 4) * 2);
-                    chIndexMask = (byte)~chIndexMask;
+                    sizeMask <<= ((i - 4) * 2);
+                    sizeMask = (byte)~sizeMask;
 
-                    setupBlock[14] &= chIndexMask;
-                    setupBlock[14] |= (byte)(chIndex << ((i - 4) * 2));
+                    setupBlock[14] &= sizeMask;
+                    setupBlock[14] |= (byte)(collectorSize << ((i - 4) * 2));
                 }
 
             } 

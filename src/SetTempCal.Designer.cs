@@ -27,7 +27,7 @@ namespace TormeLio
         private System.Windows.Forms.TextBox a5;
         private System.Windows.Forms.TextBox a6;
         private System.Windows.Forms.TextBox a7;
-        private System.Windows.Forms.Label label20;
+        private System.Windows.Forms.Label adjustedUnitLabel;
         private System.Windows.Forms.Label label21;
         private System.Windows.Forms.TextBox a8;
         private System.Windows.Forms.Label c8;
@@ -41,7 +41,7 @@ namespace TormeLio
         private System.Windows.Forms.TextBox r1;
         private System.Windows.Forms.TextBox ir;
         private System.Windows.Forms.Button Reset;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label rawUnitLabel;
         private System.Windows.Forms.CheckBox AvgInside;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.CheckBox Avg1;
@@ -95,7 +95,7 @@ namespace TormeLio
             this.a5 = new System.Windows.Forms.TextBox();
             this.a6 = new System.Windows.Forms.TextBox();
             this.a7 = new System.Windows.Forms.TextBox();
-            this.label20 = new System.Windows.Forms.Label();
+            this.adjustedUnitLabel = new System.Windows.Forms.Label();
             this.label21 = new System.Windows.Forms.Label();
             this.a8 = new System.Windows.Forms.TextBox();
             this.c8 = new System.Windows.Forms.Label();
@@ -109,7 +109,7 @@ namespace TormeLio
             this.r1 = new System.Windows.Forms.TextBox();
             this.ir = new System.Windows.Forms.TextBox();
             this.Reset = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.rawUnitLabel = new System.Windows.Forms.Label();
             this.AvgInside = new System.Windows.Forms.CheckBox();
             this.label2 = new System.Windows.Forms.Label();
             this.Avg1 = new System.Windows.Forms.CheckBox();
@@ -320,16 +320,16 @@ namespace TormeLio
             this.a7.TabIndex = 15;
             this.a7.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
-            // label20
+            // adjustedUnitLabel
             // 
-            this.label20.AutoSize = true;
-            this.label20.Location = new System.Drawing.Point(246, 36);
-            this.label20.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.label20.Name = "label20";
-            this.label20.Size = new System.Drawing.Size(17, 13);
-            this.label20.TabIndex = 46;
-            this.label20.Text = "°F";
-            this.label20.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.adjustedUnitLabel.AutoSize = true;
+            this.adjustedUnitLabel.Location = new System.Drawing.Point(246, 36);
+            this.adjustedUnitLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.adjustedUnitLabel.Name = "adjustedUnitLabel";
+            this.adjustedUnitLabel.Size = new System.Drawing.Size(17, 13);
+            this.adjustedUnitLabel.TabIndex = 46;
+            this.adjustedUnitLabel.Text = "°F";
+            this.adjustedUnitLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // label21
             // 
@@ -462,16 +462,16 @@ namespace TormeLio
             this.Reset.UseVisualStyleBackColor = true;
             this.Reset.Click += new System.EventHandler(this.Reset_Click);
             // 
-            // label1
+            // rawUnitLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(158, 36);
-            this.label1.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(17, 13);
-            this.label1.TabIndex = 61;
-            this.label1.Text = "°F";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.rawUnitLabel.AutoSize = true;
+            this.rawUnitLabel.Location = new System.Drawing.Point(158, 36);
+            this.rawUnitLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.rawUnitLabel.Name = "rawUnitLabel";
+            this.rawUnitLabel.Size = new System.Drawing.Size(17, 13);
+            this.rawUnitLabel.TabIndex = 61;
+            this.rawUnitLabel.Text = "°F";
+            this.rawUnitLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // AvgInside
             // 
@@ -580,7 +580,7 @@ namespace TormeLio
             this.Controls.Add(this.Avg1);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.AvgInside);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.rawUnitLabel);
             this.Controls.Add(this.Reset);
             this.Controls.Add(this.r8);
             this.Controls.Add(this.r7);
@@ -594,7 +594,7 @@ namespace TormeLio
             this.Controls.Add(this.a8);
             this.Controls.Add(this.c8);
             this.Controls.Add(this.label21);
-            this.Controls.Add(this.label20);
+            this.Controls.Add(this.adjustedUnitLabel);
             this.Controls.Add(this.a7);
             this.Controls.Add(this.a6);
             this.Controls.Add(this.a5);

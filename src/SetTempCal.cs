@@ -28,8 +28,8 @@ namespace TormeLio
             // This is the read timeout in milliseconds for the station reads below.
             sC.comPort.ReadTimeout = 4000;
             String str = "(" + Units.GetTempStr() + ")";
-            label20.Text = str;
-            label1.Text = str;
+            adjustedUnitLabel.Text = str;
+            rawUnitLabel.Text = str;
             // Index 0 is the inside sensor and indexes 1 to 8 are transmitters 1 to 8, in all
             // three arrays.
             adjustedReading = new TextBox[9];

@@ -149,10 +149,10 @@ namespace TormeLio.Tests
         {
             Xunit.Assert.Empty(Menu(main, handler));
             T form = Application.OpenForms.OfType<T>().Last();
-            RichTextBox box = Get<RichTextBox>(form, "textBox1");
+            RichTextBox box = Get<RichTextBox>(form, "readingsBox");
             box.AppendText("stale");
             box.Select(box.TextLength / 2, 100);
-            Xunit.Assert.Empty(Answering(DialogResult.OK, () => Call(form, "timer1_Tick", null, EventArgs.Empty)));
+            Xunit.Assert.Empty(Answering(DialogResult.OK, () => Call(form, "refreshTimer_Tick", null, EventArgs.Empty)));
             string text = box.Text;
             form.Close();
             Xunit.Assert.DoesNotContain("stale", text);
